@@ -1,0 +1,9 @@
+using UnityEngine;
+
+// Miejsce na ekranie, w ktorym pojawia sie PopUp.
+public enum PopUpPosition
+{
+	top,
+	center,
+	bottom
+}

@@ -1,0 +1,54 @@
+// Stands in for NGUI 2.x UICamera (the UI event system): there is no raycasting here; the host names the
+// object tapped with UICamera.Click, and it gets "OnClick" like an NGUI tap would deliver it.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UICamera : MonoBehaviour
+{
+	/// <summary>
+	/// A tap through the UI on the object called name ("A/B" = child B of A). Among several objects of that
+	/// name it takes the first (creation order) that is active in hierarchy and whose collider, if it has
+	/// one, is enabled, and sends it "OnClick". False when there is none.
+	/// </summary>
+	static public bool Click (string name)
+	{
+		GameObject go = FindClickable(name);
+		if (go == null) return false;
+		Notify(go, "OnClick", null);
+		return true;
+	}
+
+	/// <summary>Send funcName (with obj) to go, without requiring a receiver.</summary>
+	static internal void Notify (GameObject go, string funcName, object obj)
+	{
+		if (go != null) go.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);
+	}
+
+	static GameObject FindClickable (string name)
+	{
+		if (string.IsNullOrEmpty(name)) return null;
+		string[] path = name.Trim('/').Split('/');
+
+		foreach (GameObject go in new List<GameObject>(Engine.SceneObjects))
+		{
+			if (go == null || !go.activeInHierarchy) continue;
+			if (!MatchesPath(go, path)) continue;
+			Collider col = go.GetComponent<Collider>();
+			if (col != null && !col.enabled) continue;
+			return go;
+		}
+		return null;
+	}
+
+	/// <summary>The object is called path[last], its parent path[last-1], and so on up the path.</summary>
+	static bool MatchesPath (GameObject go, string[] path)
+	{
+		Transform t = go.transform;
+		for (int i = path.Length - 1; i >= 0; --i)
+		{
+			if (t == null || t.name != path[i]) return false;
+			t = t.parent;
+		}
+		return true;
+	}
+}

@@ -1,0 +1,91 @@
+// Stands in for NGUI 2.x UICenterOnChild (on the grid of a scrolled, clipped UIPanel): picks the active child
+// nearest to the centre of the panel's clip area and scrolls the panel to it at once (NGUI springs it there).
+using UnityEngine;
+
+public class UICenterOnChild : MonoBehaviour
+{
+	GameObject mCenteredObject;
+
+	/// <summary>The child that is centred (null when the object has no active child).</summary>
+	public GameObject centeredObject { get { return mCenteredObject; } }
+
+	void OnEnable () { Recenter(); }
+
+	void Start () { Recenter(); }
+
+	/// <summary>
+	/// Centre on the active child nearest to the clip centre (clipRange x,y in the panel's space). The panel
+	/// is moved like an NGUI drag: its localPosition by -offset and its clipRange centre by +offset.
+	/// Without a UIPanel above, the centre is this object's origin and nothing is moved.
+	/// </summary>
+	public void Recenter ()
+	{
+		Transform trans = transform;
+		UIPanel panel = FindPanel();
+		Transform pt = (panel != null) ? panel.transform : trans;
+		Vector3 centre = Vector3.zero;
+		if (panel != null)
+		{
+			Vector4 clip = panel.clipRange;
+			centre = new Vector3(clip.x, clip.y, 0f);
+		}
+
+		float min = float.MaxValue;
+		Transform closest = null;
+		Vector3 closestPos = Vector3.zero;
+
+		for (int i = 0, imax = trans.childCount; i < imax; ++i)
+		{
+			Transform t = trans.GetChild(i);
+			if (!t.gameObject.activeSelf) continue;
+			Vector3 p = PositionIn(t, pt);
+			Vector3 d = p - centre;
+			d.z = 0f;
+			float sqrDist = d.sqrMagnitude;
+			if (sqrDist < min)
+			{
+				min = sqrDist;
+				closest = t;
+				closestPos = p;
+			}
+		}
+
+		if (closest == null)
+		{
+			mCenteredObject = null;
+			return;
+		}
+		mCenteredObject = closest.gameObject;
+
+		if (panel != null)
+		{
+			Vector3 offset = closestPos - centre;
+			offset.z = 0f;
+			pt.localPosition = pt.localPosition - offset;
+			Vector4 clip = panel.clipRange;
+			clip.x += offset.x;
+			clip.y += offset.y;
+			panel.clipRange = clip;
+		}
+	}
+
+	/// <summary>The nearest UIPanel on this object or above it.</summary>
+	UIPanel FindPanel ()
+	{
+		for (Transform t = transform; t != null; t = t.parent)
+		{
+			UIPanel p = t.GetComponent<UIPanel>();
+			if (p != null) return p;
+		}
+		return null;
+	}
+
+	/// <summary>Position of t's origin in the space of ancestor `space` (rotation ignored, scale kept).</summary>
+	static Vector3 PositionIn (Transform t, Transform space)
+	{
+		Vector3 p = t.localPosition;
+		for (Transform parent = t.parent; parent != null && parent != space; parent = parent.parent)
+			p = parent.localPosition + Vector3.Scale(parent.localScale, p);
+		return p;
+	}
+}

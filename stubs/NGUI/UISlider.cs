@@ -1,0 +1,32 @@
+// Stands in for NGUI 2.x UISlider: a 0..1 value that reports its changes by message (no thumb or drawing).
+using UnityEngine;
+
+public class UISlider : MonoBehaviour
+{
+	/// <summary>Object told about value changes; the slider's own object when null.</summary>
+	public GameObject eventReceiver;
+
+	/// <summary>Method called with the new float value when it changes.</summary>
+	public string functionName = "OnSliderChange";
+
+	float mValue = 1f;
+
+	/// <summary>Value 0..1 (values under 0.001 become 0). Setting a different value sends functionName.</summary>
+	public float sliderValue
+	{
+		get { return mValue; }
+		set { Set(value); }
+	}
+
+	void Set (float input)
+	{
+		float val = Mathf.Clamp01(input);
+		if (val < 0.001f) val = 0f;
+		if (val == mValue) return;
+		mValue = val;
+
+		if (string.IsNullOrEmpty(functionName)) return;
+		GameObject receiver = (eventReceiver != null) ? eventReceiver : gameObject;
+		receiver.SendMessage(functionName, mValue, SendMessageOptions.DontRequireReceiver);
+	}
+}
