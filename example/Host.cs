@@ -27,7 +27,8 @@ public class Host
 	}
 
 	/// <summary>
-	/// Runs one command: `click obj`, `slide obj 0..1`, `key KeyCode`, `swipe dx dy`, `wait seconds`, `show`, `quit`.
+	/// Runs one command: `click obj`, `slide obj 0..1`, `key KeyCode`, `swipe dx dy`, `zoom wheel`, `wait seconds`,
+	/// `show`, `quit`.
 	/// Returns the command's own output ("" when it has none).
 	/// </summary>
 	public string Execute(string line)
@@ -59,6 +60,10 @@ public class Host
 				if (w.Length != 3 || !Number(w[1], out a) || !Number(w[2], out b)) return "usage: swipe <dx> <dy>\n";
 				Swipe(a, b);
 				return "";
+			case "zoom":
+				if (w.Length != 2 || !Number(w[1], out a)) return "usage: zoom <wheel>\n";
+				Zoom(a);
+				return "";
 			case "wait":
 				if (w.Length != 2 || !Number(w[1], out a) || a < 0) return "usage: wait <seconds>\n";
 				Engine.Run(a);
@@ -70,7 +75,7 @@ public class Host
 				quit = true;
 				return "";
 		}
-		return "unknown command: " + w[0] + " (click, slide, key, swipe, wait, show, quit)\n";
+		return "unknown command: " + w[0] + " (click, slide, key, swipe, zoom, wait, show, quit)\n";
 	}
 
 	/// <summary>Holds the key (Unity name: "escape", "up", "p", "1"...) for one frame, then lets the game react.</summary>
@@ -85,7 +90,8 @@ public class Host
 	/// <summary>
 	/// A drag of (dx, dy) pixels. On this (desktop) platform BaseMoveController reads the mouse: button 0 held,
 	/// "Mouse X"/"Mouse Y" per frame (times 12 = the pixels a touch would have moved), from the middle of the screen.
-	/// In the menu the drag scrolls the visible table carousel (NGUI's draggable panel) instead.
+	/// Where a table carousel is shown (the menu's table settings) the drag also scrolls it, as NGUI's draggable
+	/// panel would.
 	/// </summary>
 	public void Swipe(float dx, float dy)
 	{
@@ -102,6 +108,15 @@ public class Host
 		Input.SetAxis("Mouse X", 0f);
 		Input.SetAxis("Mouse Y", 0f);
 		Input.SetMouseButton(0, false);
+		Engine.Run(ReactionSeconds);
+	}
+
+	/// <summary>Turns the mouse wheel for one frame (BaseMoveController zooms the camera: positive = in).</summary>
+	public void Zoom(float wheel)
+	{
+		Input.SetAxis("Mouse ScrollWheel", wheel);
+		Engine.Frame();
+		Input.SetAxis("Mouse ScrollWheel", 0f);
 		Engine.Run(ReactionSeconds);
 	}
 
@@ -149,7 +164,10 @@ public class Host
 		return sb.ToString();
 	}
 
-	/// <summary>The visible labels outside popups, as "object: text" (line breaks shown as " / ").</summary>
+	/// <summary>
+	/// The visible labels outside popups, as "object: text" (line breaks shown as " / "); a check box's caption
+	/// ends in [x] when it is on (its active sprite) and [ ] when it is off.
+	/// </summary>
 	public static List<string> VisibleLabels()
 	{
 		List<string> list = new List<string>();
@@ -157,7 +175,9 @@ public class Host
 		{
 			UILabel label = go.GetComponent<UILabel>();
 			if (label == null || InPopUp(go) || !Visible(label)) continue;
-			list.Add(go.name + ": " + OneLine(label.text));
+			ButtonCheckBox box = go.GetComponent<ButtonCheckBox>();
+			string state = box == null ? "" : box.currentSprite == box.activeSprite ? " [x]" : " [ ]";
+			list.Add(go.name + ": " + OneLine(label.text) + state);
 		}
 		return list;
 	}

@@ -7,6 +7,10 @@ using UnityEngine;
 
 public static class Levels
 {
+	/// <summary>The table themes and ball themes the menu offers (PanelTableSettings.themeNames / ballNames).</summary>
+	public static readonly string[] TableThemes = { "Classic", "Blue", "Green", "Red", "Purple", "Black" };
+	public static readonly string[] BallThemes = { "Classic", "Damaged", "Neon", "Marble" };
+
 	/// <summary>Registers every level and prefab with the engine stand-in.</summary>
 	public static void Register()
 	{
@@ -47,9 +51,8 @@ public static class Levels
 		GameObject anchor = Make("Anchor", ui);
 
 		panels.MenuBackground = Panel<UIPanel>(anchor, "MenuBackground").gameObject;
-		Part(panels.MenuBackground, "Background");
 
-		PanelMainMenu main = Panel<PanelMainMenu>(anchor, "MainMenu");
+		PanelMainMenu main = Panel<PanelMainMenu>(anchor, "MainMenuPanel");
 		panels.MainMenu = main.gameObject;
 		main.Title = Label(main, "Title", "3D POOL");
 		main.SubTitle = Label(main, "SubTitle", "Pool in three dimensions");
@@ -65,7 +68,7 @@ public static class Levels
 		main.GameCenter = Button(main, "GameCenter", c, "gameCenterMessage", "Game Center");
 		Fill(main);
 
-		PanelGameSettings game = Panel<PanelGameSettings>(anchor, "GameSettings");
+		PanelGameSettings game = Panel<PanelGameSettings>(anchor, "GameSettingsPanel");
 		panels.GameSettings = game.gameObject;
 		game.back = Button(game, "GameSettingsBack", c, "gameSettingsBack", "Back");
 		game.game8Ball = CheckBox(game, "GameSettings8Ball", c, "choose8Ball", "8-Ball");
@@ -89,11 +92,11 @@ public static class Levels
 		game.Play = Button(game, "Start", c, "startGameLoad", "START");
 		Fill(game);
 
-		PanelTableSettings table = Panel<PanelTableSettings>(anchor, "TableSettings");
+		PanelTableSettings table = Panel<PanelTableSettings>(anchor, "TableSettingsPanel");
 		panels.TableSettings = table.gameObject;
 		GameObject t = table.gameObject;
-		table.themeNames = new string[] { "Classic", "Blue", "Green", "Red", "Purple", "Black" };
-		table.ballNames = new string[] { "Classic", "Damaged", "Neon", "Marble" };
+		table.themeNames = TableThemes;
+		table.ballNames = BallThemes;
 		table.TableCamera = Make("TableCamera", t);
 		table.TableCamera.AddComponent<Camera>().enabled = false;
 		table.TableGridPanel = Make("TableGridPanel", t);
@@ -102,9 +105,10 @@ public static class Levels
 		string[] tables = { "TableNormal", "TableNormal_Large", "TableCube_Corner", "TableCube_Corner_Large", "TableCube_Side", "TableCube_Side_Large" };
 		for (int i = 0; i < tables.Length; i++)
 		{
-			// previews 200 apart in the scrolled grid; hidden ones slide down, so the nearest to the centre stays the same
+			// previews 200 apart in the scrolled grid; hidden ones move away in depth only, so the one nearest to the
+			// clip centre stays the same while the panel is out
 			GameObject preview = Part(table.Grid, tables[i], new Vector3(200 * i, 0, 0));
-			preview.GetComponent<GUIAnimation>().hideOffset = new Vector3(0, -2000, 0);
+			preview.GetComponent<GUIAnimation>().hideOffset = new Vector3(0, 0, 2000);
 			Make("Locked", preview).AddComponent<UILabel>().text = "Locked";
 			Set(table, tables[i], preview);
 		}
@@ -119,13 +123,15 @@ public static class Levels
 		table.ButtonCANCEL = Button(table, "TableCancel", c, "tableSettingsCancel", "Cancel");
 		Fill(table);
 
-		PanelPlayerSettings player = Panel<PanelPlayerSettings>(anchor, "PlayerSettings");
+		PanelPlayerSettings player = Panel<PanelPlayerSettings>(anchor, "PlayerSettingsPanel");
 		panels.PlayerSettingsPanel = player.gameObject;
 		GameObject p = player.gameObject;
 		player.PlayerName = Label(player, "PlayerName", "");
 		player.SensitivityBar = Label(player, "SensitivityBar", "Sensitivity");
 		player.SensitivitySlider = Slider(player, "SensitivitySlider", null, null);
-		player.invert = CheckBox(player, "Invert", null, null, "Invert");
+		player.invert = CheckBox(player, "Invert", null, null, "Invert", 0, 0, "INVERT ON", "INVERT OFF");
+		player.invert.GetComponent<ButtonCheckBox>().activeSprite = 0;    // sprite 0 = inverted (PanelPlayerSettings.getInvert)
+		player.invert.GetComponent<ButtonCheckBox>().inActiveSprite = 1;
 		player.QuestionMark = Button(player, "InvertInfo", c, "showInvertInfo", "?");
 		player.AimingModeBar = Label(player, "AimingModeBar", "Aiming line");
 		player.AimingMode = TextureBox(player, "AimingMode", p, "switchLinerLabel", "Liner/",
@@ -139,7 +145,7 @@ public static class Levels
 		player.Cancel = Button(player, "PlayerCancel", c, "playerSettingsCancel", "Cancel");
 		Fill(player);
 
-		PanelMainSettings settings = Panel<PanelMainSettings>(anchor, "MainSettings");
+		PanelMainSettings settings = Panel<PanelMainSettings>(anchor, "MainSettingsPanel");
 		panels.MainSettings = settings.gameObject;
 		settings.MenuSettings = prefs;
 		settings.SettingsName = Label(settings, "SettingsName", "Settings");
@@ -153,7 +159,7 @@ public static class Levels
 		settings.Cancel = Button(settings, "SettingsCancel", c, "mainSettingsCancel", "Cancel");
 		Fill(settings);
 
-		PanelStatistics stats = Panel<PanelStatistics>(anchor, "Statistics");
+		PanelStatistics stats = Panel<PanelStatistics>(anchor, "StatisticsPanel");
 		panels.Statistics = stats.gameObject;
 		GameObject s = stats.gameObject;
 		stats.Game8Ball = CheckBox(stats, "GameSettings8Ball", s, "choose8Ball", "8-Ball");
@@ -164,13 +170,16 @@ public static class Levels
 			"WhiteBallHits", "Shots", "GamesStarted", "Games started", "GamesEnded", "Games finished", "GamesWon", "Games won", "Combo", "Best combo" };
 		for (int i = 0; i < counters.Length; i += 2)
 		{
-			Set(stats, counters[i], Label(stats, counters[i], counters[i + 1]));
-			Set(stats, counters[i] + "Label", Label(stats, counters[i] + "Label", ""));
+			GameObject caption = Label(stats, counters[i], counters[i + 1]);
+			Set(stats, counters[i], caption);
+			GameObject value = Make(counters[i] + "Label", caption);    // the value, sliding with its caption
+			value.AddComponent<UILabel>();
+			Set(stats, counters[i] + "Label", value);
 		}
 		stats.BackButton = Button(stats, "StatisticsBack", c, "statisticsBack", "Back");
 		Fill(stats);
 
-		PanelCredits credits = Panel<PanelCredits>(anchor, "Credits");
+		PanelCredits credits = Panel<PanelCredits>(anchor, "CreditsPanel");
 		panels.Credits = credits.gameObject;
 		credits.Label = Label(credits, "CreditsText", "3D Pool - a pool game where the balls float in a box");
 		credits.BackButton = Button(credits, "CreditsBack", c, "creditsBack", "Back");
@@ -199,13 +208,20 @@ public static class Levels
 	public static void PoolTable()
 	{
 		// Creation order is Awake order: lights and cameras before GameController (it sizes them), GameController
-		// before the after-shot camera and the GUI (they read its balls, pockets and rules); PlayGUI before
-		// BaseMoveController (Start order: the GUI measures the button areas first).
-		GameObject defaults = UserPreferences("DefaultUserPreferences");
-		defaults.GetComponent<MenuSettings>().TableTheme = "Classic";
+		// before the after-shot camera and the GUI panels (they read its balls, pockets and rules). Adding order is
+		// Start order: PlayGUI (dummy player data, button areas; no aim yet, so no ball to look up for the player
+		// index -1), CameraController (first aim), TurnController (first turn), BaseMoveController (button areas).
+		MenuSettings defaults = UserPreferences("DefaultUserPreferences").GetComponent<MenuSettings>();
+		defaults.Themes = TableThemes;
+		defaults.BallThemes = BallThemes;
+		defaults.TableTheme = TableThemes[0];
+		defaults.BallTheme = BallThemes[0];
+		defaults.PocketSize = "L";
 
-		GameObject white = Ball("WhiteBall", "biala");
-		white.transform.position = new Vector3(0, 0, -7.5f);
+		GameObject white = Make("WhiteBall", null, new Vector3(0, 0, -7.5f));
+		white.tag = "biala";
+		white.AddComponent<SphereCollider>().radius = 0.5f;
+		white.AddComponent<Renderer>();
 		white.AddComponent<Rigidbody>();
 		WhiteBallScript whiteScript = white.AddComponent<WhiteBallScript>();
 		shooting shot = white.AddComponent<shooting>();
@@ -215,7 +231,7 @@ public static class Levels
 		ghost.AddComponent<Renderer>();
 		ghost.AddComponent<BallScript>();
 		shot.whiteBallGhost = ghost;
-		GameObject ballTarget = Make("afterShotBallTarget");
+		Make("afterShotBallTarget");
 
 		GameObject bars = Make("WoodenBars");
 		for (int i = 0; i < 4; i++) Make("Point light", bars, new Vector3(i % 2 == 0 ? -8 : 8, 9, i < 2 ? -10 : 10)).AddComponent<Light>().intensity = 0.5f;
@@ -242,7 +258,6 @@ public static class Levels
 		side[0].transform.rotation = Quaternion.Euler(0, 90, 0);    // from -x, looking along +x
 		side[1].transform.rotation = Quaternion.Euler(90, 0, 0);    // from above, looking down
 		Camera pocketCamera = Camera<LookAtTargetAdvanced>("PocketCamera", Vector3.zero).GetComponent<Camera>();
-		Camera background = Make("BackgroundCamera").AddComponent<Camera>();
 
 		GameController game = Make("GameController").AddComponent<GameController>();
 
@@ -251,12 +266,11 @@ public static class Levels
 		afterShot.gameObject.AddComponent<TweenPosition>();
 		afterShot.gameObject.AddComponent<LookAtTargetAdvanced>();
 
+		PlayGUI gui = Make("GUIController").AddComponent<PlayGUI>();
 		CameraController cameras = Make("CameraController").AddComponent<CameraController>();
-		TurnController turn = Make("TurnController").AddComponent<TurnController>();
 		cameraTween.eventReceiver = cameras.gameObject;
 		cameraTween.callWhenFinished = "endMainCameraTween";
-
-		PlayGUI gui = Make("GUIController").AddComponent<PlayGUI>();
+		TurnController turn = Make("TurnController").AddComponent<TurnController>();
 		ChoosePanelForDevice choose = Make("ChoosePanelForDevice").AddComponent<ChoosePanelForDevice>();
 		gui.choosePanelForDevice = choose.gameObject;
 		GameGUIControll hud = GameGUI(gui, choose);
@@ -275,9 +289,6 @@ public static class Levels
 		cameras.CameraY = side[1];
 		cameras.CameraZ = side[2];
 		cameras.afterShotCamera = afterShot;
-		cameras.activeCamera = rotating;
-		cameras.backgroundCamera = background;
-		cameras.whiteBall = white;
 		cameras.shootingScript = shot;
 		cameras.GUIContr = gui;
 		cameras.TC = turn;
@@ -292,8 +303,6 @@ public static class Levels
 		gui.CC = cameras;
 		gui.GameContr = game;
 		gui.AIC = ai;
-		gui.targetCamera = rotating.gameObject;
-		gui.targetObject = white;
 		gui.PanelTutorial = hud.TutorialPanel.gameObject;
 
 		ai.GC = game;
@@ -305,7 +314,6 @@ public static class Levels
 
 		move.CameraControlScript = cameras;
 		move.GUIcontrol = gui.gameObject;
-		ballTarget.transform.position = Vector3.zero;
 	}
 
 	// ---------------------------------------------------------------- the in-game GUI
@@ -367,10 +375,6 @@ public static class Levels
 		hud.cameraButton = panel.camera;
 		hud.settingsButton = panel.settings;
 		hud.arrows = panel.arrowLeft;
-		hud.buttonLeft = panel.arrowLeft;
-		hud.buttonRight = panel.arrowRight;
-		hud.buttonTop = panel.arrowUp;
-		hud.buttonBottom = panel.arrowDown;
 		hud.Balltarget = panel.BallTarget;
 
 		BallReSetPanel reset = Panel<BallReSetPanel>(ipad, "ReSetBallPanel");
@@ -391,7 +395,7 @@ public static class Levels
 		set.SetBall = Button(set, "SetBall", g, "setBall", "SET BALL", 400, -320);
 		choose.SetBall = set.SetBall;
 
-		GameSettings settings = Panel<GameSettings>(ipad, "Settings");
+		GameSettings settings = Panel<GameSettings>(ipad, "SettingsPanel");
 		hud.Settings = settings.GetComponent<UIPanel>();
 		settings.SettingsName = Label(settings, "SettingsName", "Settings");
 		settings.switchTableTheme = Button(settings, "TableTheme", g, "switchTableTheme", "");
@@ -431,7 +435,7 @@ public static class Levels
 	}
 
 	/// <summary>A popup panel (PopUp with its window, title, text, background and Ok/Cancel buttons).</summary>
-	public static PopUp PopUpPanel(GameObject parent, string name)
+	static PopUp PopUpPanel(GameObject parent, string name)
 	{
 		PopUp popup = Panel<PopUp>(parent, name);
 		popup.Window = Make("Window", popup.gameObject);
@@ -612,15 +616,6 @@ public static class Levels
 		UISlider slider = go.AddComponent<UISlider>();
 		slider.eventReceiver = receiver;
 		slider.functionName = method;
-		return go;
-	}
-
-	static GameObject Ball(string name, string tag)
-	{
-		GameObject go = Make(name);
-		go.tag = tag;
-		go.AddComponent<SphereCollider>().radius = 0.5f;
-		go.AddComponent<Renderer>();
 		return go;
 	}
 

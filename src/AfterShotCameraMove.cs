@@ -23,9 +23,10 @@ public abstract class AfterShotCameraMove
 
 	protected void moveCamera(Camera thisCamera, TweenPosition tween, Vector3 to, bool dynamic)
 	{
+		Vector3 from = thisCamera.transform.position;
 		tween.Reset();
 		tween.duration = dynamic ? DYNAMIC_TIME : STATIC_TIME;
-		tween.from = thisCamera.transform.position;
+		tween.from = from;
 		tween.to = insideTable(to);
 		tween.method = dynamic ? UITweener.Method.Linear : UITweener.Method.EaseInOut;
 		// Ten tween wlasnie odpalil strzal (TurnController.performShot) - nie moze go odpalic drugi raz.

@@ -133,7 +133,7 @@ public class ObjectInitializer : MonoBehaviour
 					if (zeros == 3 || (zeros == 0 && !corners) || (zeros == 1 && normal && k != 0) || (zeros == 2 && !centres))
 						continue;
 					Vector3 slot = new Vector3(i, j, k);
-					createPocket(Vector3.Scale(slot, half), slot.normalized, types[zeros], size);
+					createPocket(Vector3.Scale(slot, half), slot, types[zeros], size);
 				}
 		
 		switchThemeTexture(tableTheme);
@@ -149,17 +149,18 @@ public class ObjectInitializer : MonoBehaviour
 		themedParts.Add(wall.AddComponent<Renderer>());
 	}
 	
-	private void createPocket(Vector3 position, Vector3 direction, Enums.PocketType type, float size)
+	// slot: the pocket's corner/edge/face of the box as -1/0/1 per axis
+	private void createPocket(Vector3 position, Vector3 slot, Enums.PocketType type, float size)
 	{
 		// Built inactive, so its scripts wake up already wired (as from a prefab)
 		GameObject pocketObject = createPart("Pocket" + (pockets.Count + 1), "pocket", table, position);
 		pocketObject.SetActive(false);
 		Pocket pocket = pocketObject.AddComponent<Pocket>();
-		setPocketData(pocket, position, direction, type, size);
+		setPocketData(pocket, position, slot, type, size);
 		
 		GameObject hole = createPart("PocketHole", "pocket", pocketObject, position);
 		hole.AddComponent<SphereCollider>().radius = size;
-		setPocketData(hole.AddComponent<Pocket>(), position, direction, type, size);
+		setPocketData(hole.AddComponent<Pocket>(), position, slot, type, size);
 		hole.AddComponent<PocketCollisionScript>();
 		
 		if (type == Enums.PocketType.Middle)
@@ -180,17 +181,19 @@ public class ObjectInitializer : MonoBehaviour
 		pockets.Add(pocket);
 	}
 	
-	// Aim point just in front of the opening and the widest entry angle: AIController.getSidePocket* formulas
-	private void setPocketData(Pocket pocket, Vector3 position, Vector3 direction, Enums.PocketType type, float size)
+	// Aim point: a ball against the rails in the mouth, pulled in by the side-pocket correction distance (every
+	// straight path to it from the table stays off the rails); widest entry angle. AIController.getSidePocket* formulas.
+	private void setPocketData(Pocket pocket, Vector3 position, Vector3 slot, Enums.PocketType type, float size)
 	{
 		float r = BALL_RADIUS;
+		float chord = Mathf.Sqrt(4.0f * size * size - r * r);
 		pocket.MyPosition = position;
-		pocket.PerfectDirection = direction;
+		pocket.PerfectDirection = slot.normalized;
 		pocket.Type = type;
 		pocket.Size = size;
-		pocket.TargetPosition = position - direction * (r * size / Mathf.Sqrt(4.0f * size * size - r * r));
-		pocket.MaxAngle = 90.0f - Mathf.Acos(Mathf.Sqrt(4.0f * size * size - r * r) / 2.0f / size) * Mathf.Rad2Deg;
-		pocket.CameraPosition = position - direction * POCKET_CAMERA_DISTANCE;
+		pocket.TargetPosition = position - slot * (r + r * size / chord);
+		pocket.MaxAngle = 90.0f - Mathf.Acos(chord / 2.0f / size) * Mathf.Rad2Deg;
+		pocket.CameraPosition = position - slot.normalized * POCKET_CAMERA_DISTANCE;
 	}
 	
 	// Szczeka luzy srodkowej (tylko wyglad); middlePocketParent ustawia jej localPosition
