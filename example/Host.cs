@@ -41,7 +41,10 @@ public class Host
 		{
 			case "click":
 				if (rest.Length == 0) return "usage: click <object>\n";
-				if (!UICamera.Click(rest)) return "nothing to click called " + rest + "\n";
+				GameObject pressed = UICamera.Press(rest);
+				if (pressed == null) return "nothing to click called " + rest + "\n";
+				Engine.Run(ReactionSeconds);
+				UICamera.Release(pressed);
 				Engine.Run(ReactionSeconds);
 				return "";
 			case "slide":

@@ -342,6 +342,8 @@ public static class Levels
 		{
 			GameObject arrow = Button(panel, arrows[i].Substring(0, 1).ToUpperInvariant() + arrows[i].Substring(1), g, arrows[i], "", -420 + 40 * i, -300);
 			Make("Sprite", arrow).AddComponent<UISprite>();
+			arrow.GetComponent<UIButtonMessage>().trigger = UIButtonMessage.Trigger.OnPress;
+			Message(arrow, g, "releaseArrows").trigger = UIButtonMessage.Trigger.OnRelease;
 			Set(panel, arrows[i], arrow);
 		}
 		panel.powerSlider = Slider(panel, "PowerSlider", g, "changePower", 440, -100);

@@ -1,21 +1,27 @@
 // Stands in for NGUI 2.x UICamera (the UI event system): there is no raycasting here; the host names the
-// object tapped with UICamera.Click, and it gets "OnClick" like an NGUI tap would deliver it.
+// object pressed and released (UICamera.Press/Release), and it gets OnPress and OnClick as an NGUI tap delivers them.
 using System.Collections.Generic;
 using UnityEngine;
 
 public class UICamera : MonoBehaviour
 {
 	/// <summary>
-	/// A tap through the UI on the object called name ("A/B" = child B of A). Among several objects of that
-	/// name it takes the first (creation order) that is active in hierarchy and whose collider, if it has
-	/// one, is enabled, and sends it "OnClick". False when there is none.
+	/// The finger goes down on the object called name ("A/B" = child B of A): among several objects of that
+	/// name the first (creation order) that is active in hierarchy and whose collider, if it has one, is
+	/// enabled gets "OnPress"(true). Returns it, or null when there is none.
 	/// </summary>
-	static public bool Click (string name)
+	static public GameObject Press (string name)
 	{
 		GameObject go = FindClickable(name);
-		if (go == null) return false;
+		Notify(go, "OnPress", true);
+		return go;
+	}
+
+	/// <summary>The finger comes up from a pressed object: "OnPress"(false), then "OnClick".</summary>
+	static public void Release (GameObject go)
+	{
+		Notify(go, "OnPress", false);
 		Notify(go, "OnClick", null);
-		return true;
 	}
 
 	/// <summary>Send funcName (with obj) to go, without requiring a receiver.</summary>
