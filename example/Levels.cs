@@ -66,6 +66,7 @@ public static class Levels
 		main.rateUs = Button(main, "RateUs", c, "rateUsMessage", "Rate us");
 		main.BuyFull = Button(main, "BuyFull", c, "buyFullFromMenu", "Buy the full version");
 		main.GameCenter = Button(main, "GameCenter", c, "gameCenterMessage", "Game Center");
+		main.GameCenter.AddComponent<GameCenter>();    // the plug-in sits on its button (MenuGUIController.Start)
 		Fill(main);
 
 		PanelGameSettings game = Panel<PanelGameSettings>(anchor, "GameSettingsPanel");
@@ -220,6 +221,7 @@ public static class Levels
 
 		GameObject white = Make("WhiteBall", null, new Vector3(0, 0, -7.5f));
 		white.tag = "biala";
+		white.layer = 11;    // the layer its own casts (WhiteBallScript, AIController: ~(1<<11)) leave out
 		white.AddComponent<SphereCollider>().radius = 0.5f;
 		white.AddComponent<Renderer>();
 		white.AddComponent<Rigidbody>();
@@ -244,7 +246,7 @@ public static class Levels
 		RotatingCamera rotating = Camera<RotatingCamera>("RotatingCamera", new Vector3(0, 0, -10));
 		rotating.target = white.transform;
 		rotating.tweenController = cameraTween.gameObject;
-		FreezeCamera freeze = Camera<FreezeCamera>("FreezeCamera", Vector3.zero);
+		FreezeCamera freeze = Camera<FreezeCamera>("FreezeCameraView", Vector3.zero);    // not "FreezeCamera": a tap on that name is for the HUD button
 		freeze.rotCamera = rotating;
 		OrthoCamera[] side = new OrthoCamera[3];
 		string[] axes = { "x", "y", "z" };
@@ -413,7 +415,7 @@ public static class Levels
 		TutorialInfoPanel tutorial = Panel<TutorialInfoPanel>(tutorialCamera, "TutorialPanel");
 		hud.TutorialPanel = tutorial.GetComponent<UIPanel>();
 		tutorial.Label = Make("TutorialStep", tutorial.gameObject);
-		tutorial.Label.AddComponent<UILabel>();
+		tutorial.Label.AddComponent<UILabel>().text = "Step : 1 / 9";    // as authored; TutorialInfoPanel rewrites it from step 2
 		Message(Make("TutorialInfo", tutorial.gameObject, Vector3.zero, true), g, "tutorialPopupInfo").gameObject.AddComponent<UILabel>().text = "?";
 
 		hud.BuyFull = Panel<UIPanel>(ipad, "BuyFull");

@@ -97,7 +97,7 @@ public class AIController : MonoBehaviour {
 				mainCamera.setTargetPosition(newPosition);
 			}
 			else{
-				findRandomPositionWithAcceptableShot(radius, 20 * threshold, a, 10);
+				mainCamera.setTargetPosition(findRandomPositionWithAcceptableShot(radius, 20 * threshold, a, 10));
 			}
 			GUIContr.setBall();
 			mainCamera.correctDirection(mainCamera.transform.forward);

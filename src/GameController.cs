@@ -717,7 +717,7 @@ public class GameController : MonoBehaviour {
     
     
     PlayerPrefs.SetFloat("MAIN_SETTINGS_Brightness", woodenBars.CurrentBrightness);
-    PlayerPrefs.SetFloat("MAIN_SETTINGS_Sound", GUIContr.getSound());
+    PlayerPrefs.SetFloat("MAIN_SETTINGS_Sounds", GUIContr.getSound());
     PlayerPrefs.SetFloat("MAIN_SETTINGS_Music", GUIContr.getMusic());
     
     PlayerPrefs.SetInt("TABLE_SETTINGS_Theme", currentTheme);
@@ -727,6 +727,7 @@ public class GameController : MonoBehaviour {
   // Zresetuj obecne ustawienia do domyślnych
   public void restoreDefaultsSettings() {
     woodenBars.setBrightness(defaultBrightness);
+    GUIContr.GameGUIControll.setBrightness(defaultBrightness); // the slider too, as setSound/setMusic below
     GUIContr.setSound(defaultSound);
     GUIContr.setMusic(defaultMusic);
 

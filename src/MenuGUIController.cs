@@ -74,6 +74,7 @@ public class MenuGUIController : MonoBehaviour {
 		
 		mainMenu = currentMenuPanels.MainMenu.GetComponent<PanelMainMenu>();
 		mainMenu.SET_LITE(LITE);
+		GameCenterContr = mainMenu.GameCenter.GetComponent<GameCenter>();
 		
 		gameSettings = currentMenuPanels.GameSettings.GetComponent<PanelGameSettings>();
 		gameSettings.SET_LITE(LITE);

@@ -43,7 +43,7 @@ public class PocketCollisionScript : MonoBehaviour
 			// Make sound and register collision
 			processBallToPocketCollision(collision);
         }
-        else if (collision.gameObject.tag == "biala")
+        else if (collision.gameObject.tag == "biala" && GameState.Instance.getCurrentGameFlowMode() == Enums.GameflowMode.M_MOVING) // not while in hand
         {
 			NGUITools.PlaySound(clip);
 		

@@ -582,6 +582,7 @@ public class RotatingCamera : BaseCamera {
 		Vector3 newPosition = new Vector3(0, 0, -TableHeight/4);
 		target.position = newPosition + randomDirection;
 		target.GetComponent<WhiteBallScript>().Pocketed = false;
+		target.collider.enabled = true; // PocketCollisionScript turned it off when the white was potted
 		
 		correctPosition(true);
 	}
