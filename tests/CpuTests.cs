@@ -6,7 +6,7 @@ using Xunit;
 public class CpuTests
 {
 	// Player 1 (the breaker) is a Professional CPU; the break is skipped and, before the CPU thinks, ball 1 laid 4.85
-	// from the side pocket at (7.5, 7.5, 0) and the white 5 before the cut (25 degrees) that pots it. The CPU turns
+	// from the side pocket at (7.5, 7.5, 0) and the white 5 before a 30-degree cut that pots it. The CPU turns
 	// the camera with the tween to the direction AIController chose and shoots that way.
 	[Fact]
 	public void CpuTurnEndsInTheShotAIControllerChose()

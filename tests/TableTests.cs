@@ -6,7 +6,6 @@ using Xunit;
 public class TableTests
 {
 	internal static GameController Game { get { return TestGame.Find<GameController>("GameController"); } }
-	internal static TurnController Turn { get { return TestGame.Find<TurnController>("TurnController"); } }
 	internal static Vector3 White { get { return GameObject.Find("WhiteBall").transform.position; } }
 
 	// Menu -> Play, the taps given, START. firstBreaks: player 1 breaks, as after a rematch of a game player 2 broke.
@@ -32,11 +31,12 @@ public class TableTests
 			Game.getBallWithNumber(balls[i]).transform.position = new Vector3(6.95f, 6.95f, -5.5f + 1.5f * i);
 	}
 
-	internal static void Shoot(Host host, float power, float wait = 10.5f)
+	// Power, SHOOT, and the turn's end (10 s at least) with its popup still up
+	internal static void Shoot(Host host, float power)
 	{
 		host.Execute("slide PowerSlider " + power.ToString(System.Globalization.CultureInfo.InvariantCulture));
 		host.Execute("click Shoot");
-		host.Execute("wait " + wait.ToString(System.Globalization.CultureInfo.InvariantCulture));
+		host.Execute("wait 10.5");
 	}
 
 	internal static string ActiveBar()
