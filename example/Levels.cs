@@ -434,7 +434,7 @@ public static class Levels
 	{
 		GameObject go = Make(name);
 		go.AddComponent<MenuSettings>();
-		go.AddComponent<AudioSource>().loop = true;
+		go.AddComponent<AudioSource>();
 		return go;
 	}
 

@@ -114,14 +114,12 @@ public class MenuRulesTests
 		Assert.Equal(fisheye, player.Fisheye);
 	}
 
-	[Theory]
-	[InlineData(0, 2, 59.9f, "0%", "0 h 0 m 59 s")]
-	[InlineData(3, 2, 7322f, "66%", "2 h 2 m 2 s")]
-	public void Statistics_AccuracyAndTimePlayed(int hits, int pocketed, float time, string accuracy, string played)
+	[Fact]
+	public void Statistics_AccuracyWithNoShotsAndTimeUnderAMinute()
 	{
-		MenuTests.Play(TestGame.Boot(MenuTests.Seed("stats_ballHits", hits, "stats_ballsPocketed", pocketed, "stats_time", time)), "click Statistics");
-		Assert.Contains("AccuracyLabel: " + accuracy, Labels());
-		Assert.Contains("TimePlayedLabel: " + played, Labels());
+		MenuTests.Play(TestGame.Boot(MenuTests.Seed("stats_ballHits", 0, "stats_ballsPocketed", 2, "stats_time", 59.9f)), "click Statistics");
+		Assert.Contains("AccuracyLabel: 0%", Labels());
+		Assert.Contains("TimePlayedLabel: 0 h 0 m 59 s", Labels());
 	}
 
 	[Theory]

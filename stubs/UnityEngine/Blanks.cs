@@ -25,7 +25,7 @@ namespace UnityEngine
 		readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
 
 		internal Material() { colors["_Color"] = Color.white; }
-		public Material(Material source)
+		internal Material(Material source)
 		{
 			name = source.name;
 			floats = new Dictionary<string, float>(source.floats);
@@ -46,29 +46,25 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		Material m_shared;
-		bool m_ownsMaterial;
+		Material m_material;
+		bool m_copyOnUse;
 
 		public bool enabled { get; set; } = true;
 
-		public Material sharedMaterial { get { return m_shared; } set { m_shared = value; m_ownsMaterial = false; } }
-
-		// Like Unity: the first access gives this renderer its own copy of the shared material.
+		// Like Unity: a renderer copied by Instantiate gets its own copy of the material on first use.
 		public Material material
 		{
 			get
 			{
-				if (!m_ownsMaterial)
-				{
-					m_shared = m_shared == null ? new Material() : new Material(m_shared);
-					m_ownsMaterial = true;
-				}
-				return m_shared;
+				if (m_material == null) m_material = new Material();
+				else if (m_copyOnUse) m_material = new Material(m_material);
+				m_copyOnUse = false;
+				return m_material;
 			}
-			set { m_shared = value; m_ownsMaterial = true; }
+			set { m_material = value; m_copyOnUse = false; }
 		}
 
-		internal override void AfterClone() { m_ownsMaterial = false; }
+		internal override void AfterClone() { m_copyOnUse = true; }
 	}
 
 	public class Camera : Behaviour
@@ -108,15 +104,9 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		bool m_playing;
-
 		public float volume { get; set; } = 1f;
-		public AudioClip clip { get; set; }
-		public bool loop { get; set; }
-		public bool isPlaying { get { return m_playing; } }
 
-		public void Play() { m_playing = true; }
-		public void Stop() { m_playing = false; }
+		public void Play() { }
 	}
 
 	public class Animation : Behaviour
