@@ -190,8 +190,6 @@ public class shooting : MonoBehaviour
 		Rigidbody body = rigidbody;
 		if (shotTaken || ballSetting || power <= 0.0f || body == null || body.isKinematic)
 			return false;
-		if (ballScript != null && ballScript.Pocketed)
-			return false;
 		if (!resolve())
 			return false;
 		lastPower = power;
