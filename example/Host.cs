@@ -49,7 +49,7 @@ public class Host
 				return "";
 			case "slide":
 				if (w.Length != 3 || !Number(w[2], out a)) return "usage: slide <object> <0..1>\n";
-				GameObject go = Clickable(w[1]);
+				GameObject go = UICamera.FindClickable(w[1]);
 				UISlider slider = go != null ? go.GetComponent<UISlider>() : null;
 				if (slider == null) return "no slider to move called " + w[1] + "\n";
 				slider.sliderValue = a;
@@ -254,25 +254,6 @@ public class Host
 
 	// ---------------------------------------------------------------- parsing
 
-	// The first active object of that name ("A/B": B under A) that can be tapped, else the first active one.
-	static GameObject Clickable(string name)
-	{
-		string[] path = name.Trim('/').Split('/');
-		GameObject first = null;
-		foreach (GameObject go in Engine.SceneObjects)
-		{
-			if (!go.activeInHierarchy) continue;
-			Transform t = go.transform;
-			int i = path.Length - 1;
-			for (; i >= 0 && t != null && t.name == path[i]; i--) t = t.parent;
-			if (i >= 0) continue;
-			Collider collider = go.GetComponent<Collider>();
-			if (collider == null || collider.enabled) return go;
-			if (first == null) first = go;
-		}
-		return first;
-	}
-
 	/// <summary>Unity's key name for a KeyCode name ("Escape" -> "escape", "UpArrow" -> "up", "Alpha1" -> "1", "P" -> "p").</summary>
 	public static string KeyName(string keyCode)
 	{
@@ -280,7 +261,6 @@ public class Host
 		if (k.EndsWith("arrow")) return k.Substring(0, k.Length - 5);
 		if (k.StartsWith("alpha") && k.Length == 6) return k.Substring(5);
 		if (k == "esc") return "escape";
-		if (k == "enter") return "return";
 		return k;
 	}
 

@@ -72,21 +72,10 @@ public abstract class AfterShotCameraMove
 		return position;
 	}
 
-	// Stol: x,y w +-szerokosc/2, z w +-glebokosc/2 (zwykly stol 15 x 30)
+	// Stol: x,y w +-szerokosc/2, z w +-glebokosc/2
 	private Vector3 tableHalfSize()
 	{
-		float width = 15.0f;
-		float depth = 30.0f;
-		GameObject gameController = GameObject.Find("GameController");
-		if(gameController != null)
-		{
-			GameController controller = gameController.GetComponent<GameController>();
-			if(controller != null && controller.TableWidth > 0 && controller.TableHeight > 0)
-			{
-				width = controller.TableWidth;
-				depth = controller.TableHeight;
-			}
-		}
-		return new Vector3(width / 2.0f, width / 2.0f, depth / 2.0f);
+		GameController controller = GameObject.Find("GameController").GetComponent<GameController>();
+		return new Vector3(controller.TableWidth / 2.0f, controller.TableWidth / 2.0f, controller.TableHeight / 2.0f);
 	}
 }

@@ -4,19 +4,12 @@ using UnityEngine;
 
 static public class NGUITools
 {
-	static float mGlobalVolume = 1f;
-
 	/// <summary>Global volume of the UI sounds (NGUI scales every PlaySound by it).</summary>
-	static public float soundVolume
-	{
-		get { return mGlobalVolume; }
-		set { mGlobalVolume = value; }
-	}
+	static public float soundVolume { get; set; } = 1f;
 
 	/// <summary>Play a one-shot UI sound: does nothing here (also for a null clip).</summary>
 	static public void PlaySound (AudioClip clip)
 	{
-		PlaySound(clip, 1f);
 	}
 
 	/// <summary>Play a one-shot UI sound at volume * soundVolume: does nothing here (also for a null clip).</summary>
@@ -27,7 +20,6 @@ static public class NGUITools
 	/// <summary>SetActive(state) on every direct child of go; go itself is left as it is.</summary>
 	static public void SetActiveChildren (GameObject go, bool state)
 	{
-		if (go == null) return;
 		Transform t = go.transform;
 		for (int i = 0, imax = t.childCount; i < imax; ++i)
 			t.GetChild(i).gameObject.SetActive(state);

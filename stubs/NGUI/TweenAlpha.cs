@@ -1,4 +1,4 @@
-// Stands in for NGUI 2.x TweenAlpha: tweens the alpha of the widget on its object (or its first child widget).
+// Stands in for NGUI 2.x TweenAlpha: tweens the alpha of the widget on its object.
 using UnityEngine;
 
 public class TweenAlpha : UITweener
@@ -8,28 +8,9 @@ public class TweenAlpha : UITweener
 
 	UIWidget mWidget;
 
-	override protected void OnUpdate (float factor, bool isFinished)
+	override protected void OnUpdate (float factor)
 	{
-		UIWidget w = Widget();
-		if (w != null) w.alpha = Mathf.Lerp(from, to, factor);
-	}
-
-	UIWidget Widget ()
-	{
-		if (mWidget == null) mWidget = FindWidget(transform);
-		return mWidget;
-	}
-
-	/// <summary>The widget on t, else the first one among its children, depth first (inactive ones too).</summary>
-	static UIWidget FindWidget (Transform t)
-	{
-		UIWidget w = t.GetComponent<UIWidget>();
-		if (w != null) return w;
-		for (int i = 0, imax = t.childCount; i < imax; ++i)
-		{
-			w = FindWidget(t.GetChild(i));
-			if (w != null) return w;
-		}
-		return null;
+		if (mWidget == null) mWidget = GetComponent<UIWidget>();
+		mWidget.alpha = Mathf.Lerp(from, to, factor);
 	}
 }

@@ -6,7 +6,7 @@ public class TweenRotation : UITweener
 	public Vector3 from;
 	public Vector3 to;
 
-	override protected void OnUpdate (float factor, bool isFinished)
+	override protected void OnUpdate (float factor)
 	{
 		transform.localRotation = Quaternion.Slerp(Quaternion.Euler(from), Quaternion.Euler(to), factor);
 	}

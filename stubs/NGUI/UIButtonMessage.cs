@@ -28,6 +28,6 @@ public class UIButtonMessage : MonoBehaviour
 	{
 		if (string.IsNullOrEmpty(functionName)) return;
 		GameObject receiver = (target != null) ? target : gameObject;
-		receiver.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
+		receiver.SendMessage(functionName, gameObject);
 	}
 }

@@ -1,6 +1,5 @@
 // Stands in for NGUI 2.x UICamera (the UI event system): there is no raycasting here; the host names the
 // object pressed and released (UICamera.Press/Release), and it gets OnPress and OnClick as an NGUI tap delivers them.
-using System.Collections.Generic;
 using UnityEngine;
 
 public class UICamera : MonoBehaviour
@@ -24,20 +23,20 @@ public class UICamera : MonoBehaviour
 		Notify(go, "OnClick", null);
 	}
 
-	/// <summary>Send funcName (with obj) to go, without requiring a receiver.</summary>
-	static internal void Notify (GameObject go, string funcName, object obj)
+	/// <summary>Send funcName (with obj) to go, if it is still there.</summary>
+	static void Notify (GameObject go, string funcName, object obj)
 	{
-		if (go != null) go.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);
+		if (go != null) go.SendMessage(funcName, obj);
 	}
 
-	static GameObject FindClickable (string name)
+	/// <summary>What a finger on the object called name reaches (see Press), or null.</summary>
+	static public GameObject FindClickable (string name)
 	{
-		if (string.IsNullOrEmpty(name)) return null;
 		string[] path = name.Trim('/').Split('/');
 
-		foreach (GameObject go in new List<GameObject>(Engine.SceneObjects))
+		foreach (GameObject go in Engine.SceneObjects)
 		{
-			if (go == null || !go.activeInHierarchy) continue;
+			if (!go.activeInHierarchy) continue;
 			if (!MatchesPath(go, path)) continue;
 			Collider col = go.GetComponent<Collider>();
 			if (col != null && !col.enabled) continue;

@@ -4,10 +4,8 @@ using UnityEngine;
 
 public class UICenterOnChild : MonoBehaviour
 {
-	GameObject mCenteredObject;
-
 	/// <summary>The child that is centred (null when the object has no active child).</summary>
-	public GameObject centeredObject { get { return mCenteredObject; } }
+	public GameObject centeredObject { get; private set; }
 
 	void OnEnable () { Recenter(); }
 
@@ -16,19 +14,14 @@ public class UICenterOnChild : MonoBehaviour
 	/// <summary>
 	/// Centre on the active child nearest to the clip centre (clipRange x,y in the panel's space). The panel
 	/// is moved like an NGUI drag: its localPosition by -offset and its clipRange centre by +offset.
-	/// Without a UIPanel above, the centre is this object's origin and nothing is moved.
 	/// </summary>
 	public void Recenter ()
 	{
 		Transform trans = transform;
 		UIPanel panel = FindPanel();
-		Transform pt = (panel != null) ? panel.transform : trans;
-		Vector3 centre = Vector3.zero;
-		if (panel != null)
-		{
-			Vector4 clip = panel.clipRange;
-			centre = new Vector3(clip.x, clip.y, 0f);
-		}
+		Transform pt = panel.transform;
+		Vector4 clip = panel.clipRange;
+		Vector3 centre = new Vector3(clip.x, clip.y, 0f);
 
 		float min = float.MaxValue;
 		Transform closest = null;
@@ -50,34 +43,23 @@ public class UICenterOnChild : MonoBehaviour
 			}
 		}
 
-		if (closest == null)
-		{
-			mCenteredObject = null;
-			return;
-		}
-		mCenteredObject = closest.gameObject;
+		centeredObject = closest == null ? null : closest.gameObject;
+		if (closest == null) return;
 
-		if (panel != null)
-		{
-			Vector3 offset = closestPos - centre;
-			offset.z = 0f;
-			pt.localPosition = pt.localPosition - offset;
-			Vector4 clip = panel.clipRange;
-			clip.x += offset.x;
-			clip.y += offset.y;
-			panel.clipRange = clip;
-		}
+		Vector3 offset = closestPos - centre;
+		offset.z = 0f;
+		pt.localPosition = pt.localPosition - offset;
+		clip.x += offset.x;
+		clip.y += offset.y;
+		panel.clipRange = clip;
 	}
 
-	/// <summary>The nearest UIPanel on this object or above it.</summary>
+	/// <summary>The nearest UIPanel above this object (the grid always has one).</summary>
 	UIPanel FindPanel ()
 	{
-		for (Transform t = transform; t != null; t = t.parent)
-		{
-			UIPanel p = t.GetComponent<UIPanel>();
-			if (p != null) return p;
-		}
-		return null;
+		Transform t = transform;
+		while (t.GetComponent<UIPanel>() == null) t = t.parent;
+		return t.GetComponent<UIPanel>();
 	}
 
 	/// <summary>Position of t's origin in the space of ancestor `space` (rotation ignored, scale kept).</summary>

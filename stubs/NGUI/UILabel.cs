@@ -3,12 +3,6 @@ using UnityEngine;
 
 public class UILabel : UIWidget
 {
-	string mText = "";
-
 	/// <summary>The label's text, returned exactly as it was set.</summary>
-	public string text
-	{
-		get { return mText; }
-		set { mText = value; }
-	}
+	public string text { get; set; } = "";
 }

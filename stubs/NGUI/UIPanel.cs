@@ -3,12 +3,6 @@ using UnityEngine;
 
 public class UIPanel : MonoBehaviour
 {
-	Vector4 mClipRange = new Vector4(0f, 0f, 600f, 200f);
-
 	/// <summary>Clipping rectangle in the panel's local space: centre x, centre y, width, height.</summary>
-	public Vector4 clipRange
-	{
-		get { return mClipRange; }
-		set { mClipRange = value; }
-	}
+	public Vector4 clipRange { get; set; } = new Vector4(0f, 0f, 600f, 200f);
 }

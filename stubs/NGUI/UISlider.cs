@@ -3,11 +3,11 @@ using UnityEngine;
 
 public class UISlider : MonoBehaviour
 {
-	/// <summary>Object told about value changes; the slider's own object when null.</summary>
+	/// <summary>Object told about value changes (the host wires one to every slider with a functionName).</summary>
 	public GameObject eventReceiver;
 
-	/// <summary>Method called with the new float value when it changes.</summary>
-	public string functionName = "OnSliderChange";
+	/// <summary>Method called with the new float value when it changes; nothing is sent when null or empty.</summary>
+	public string functionName;
 
 	float mValue = 1f;
 
@@ -25,8 +25,6 @@ public class UISlider : MonoBehaviour
 		if (val == mValue) return;
 		mValue = val;
 
-		if (string.IsNullOrEmpty(functionName)) return;
-		GameObject receiver = (eventReceiver != null) ? eventReceiver : gameObject;
-		receiver.SendMessage(functionName, mValue, SendMessageOptions.DontRequireReceiver);
+		if (!string.IsNullOrEmpty(functionName)) eventReceiver.SendMessage(functionName, mValue);
 	}
 }

@@ -3,12 +3,6 @@ using UnityEngine;
 
 public class UISprite : UIWidget
 {
-	string mSpriteName = "";
-
 	/// <summary>Name of the atlas sprite shown.</summary>
-	public string spriteName
-	{
-		get { return mSpriteName; }
-		set { mSpriteName = value; }
-	}
+	public string spriteName { get; set; } = "";
 }

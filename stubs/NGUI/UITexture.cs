@@ -3,12 +3,6 @@ using UnityEngine;
 
 public class UITexture : UIWidget
 {
-	Texture mTexture;
-
 	/// <summary>The texture shown.</summary>
-	public Texture mainTexture
-	{
-		get { return mTexture; }
-		set { mTexture = value; }
-	}
+	public Texture mainTexture { get; set; }
 }

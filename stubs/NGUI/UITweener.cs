@@ -10,8 +10,6 @@ public abstract class UITweener : MonoBehaviour
 	public enum Method
 	{
 		Linear,
-		EaseIn,
-		EaseOut,
 		EaseInOut,
 	}
 
@@ -63,37 +61,29 @@ public abstract class UITweener : MonoBehaviour
 		if (mFactor > 1f || mFactor < 0f || (duration <= 0f))
 		{
 			mFactor = mForward ? 1f : 0f;
-			Sample(mFactor, true);
+			Sample(mFactor);
 
 			if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
-				eventReceiver.SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
+				eventReceiver.SendMessage(callWhenFinished, this);
 
 			// Disable unless the callback restarted the tween.
 			if ((mFactor == 1f && mForward) || (mFactor == 0f && !mForward))
 				enabled = false;
 		}
-		else Sample(mFactor, false);
+		else Sample(mFactor);
 	}
 
 	/// <summary>Apply the eased factor (0..1) to the target.</summary>
-	void Sample (float factor, bool isFinished)
+	void Sample (float factor)
 	{
 		float val = Mathf.Clamp01(factor);
 
-		if (method == Method.EaseIn)
-		{
-			val = 1f - Mathf.Sin(0.5f * Mathf.PI * (1f - val));
-		}
-		else if (method == Method.EaseOut)
-		{
-			val = Mathf.Sin(0.5f * Mathf.PI * val);
-		}
-		else if (method == Method.EaseInOut)
+		if (method == Method.EaseInOut)
 		{
 			const float pi2 = Mathf.PI * 2f;
 			val = val - Mathf.Sin(val * pi2) / pi2;
 		}
-		OnUpdate(val, isFinished);
+		OnUpdate(val);
 	}
 
 	/// <summary>Start the tween toward the end (forward) or the start: enable it and sample at once.</summary>
@@ -101,18 +91,17 @@ public abstract class UITweener : MonoBehaviour
 	{
 		mForward = forward;
 		mPlayed = true;
-		if (!enabled) mLastRealTime = Time.realtimeSinceStartup;
 		enabled = true;
-		Sample(mFactor, false);
+		Sample(mFactor);
 	}
 
 	/// <summary>Back to the start (the end when playing backwards), sampled at once; enabled is not changed.</summary>
 	public void Reset ()
 	{
 		mFactor = mForward ? 0f : 1f;
-		Sample(mFactor, false);
+		Sample(mFactor);
 	}
 
 	/// <summary>Write the eased factor to the tweened value.</summary>
-	abstract protected void OnUpdate (float factor, bool isFinished);
+	abstract protected void OnUpdate (float factor);
 }

@@ -4,24 +4,18 @@ using UnityEngine;
 
 public abstract class UIWidget : MonoBehaviour
 {
-	Color mColor = Color.white;
-
 	/// <summary>Tint and alpha of the widget (setting it sets alpha too).</summary>
-	public Color color
-	{
-		get { return mColor; }
-		set { mColor = value; }
-	}
+	public Color color { get; set; } = Color.white;
 
 	/// <summary>Alpha of the widget (color.a).</summary>
 	public float alpha
 	{
-		get { return mColor.a; }
-		set { Color c = mColor; c.a = value; mColor = c; }
+		get { return color.a; }
+		set { Color c = color; c.a = value; color = c; }
 	}
 
 	/// <summary>In NGUI resizes the widget to its pixel size; nothing is drawn here, so it does nothing.</summary>
-	public virtual void MakePixelPerfect ()
+	public void MakePixelPerfect ()
 	{
 	}
 }

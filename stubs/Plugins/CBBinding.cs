@@ -6,10 +6,10 @@ namespace Chartboost
 {
 	public class CBBinding
 	{
-		/// <summary>Show a full-screen interstitial ad at location (null = the default location): printed only.</summary>
+		/// <summary>Show a full-screen interstitial ad (the game asks for the default location, null): printed only.</summary>
 		public static void showInterstitial (string location)
 		{
-			Console.WriteLine("Chartboost: interstitial ad requested at " + (location ?? "the default location") + " (ads are not rebuilt)");
+			Console.WriteLine("Chartboost: interstitial ad requested (ads are not rebuilt)");
 		}
 	}
 }

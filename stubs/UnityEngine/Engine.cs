@@ -2,9 +2,7 @@
 // loading, Application, Time and Resources. Time advances by Engine.FrameStep per frame, never by the wall clock.
 using System;
 using System.Collections;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Reflection;
 
 namespace UnityEngine
@@ -18,44 +16,46 @@ namespace UnityEngine
 		static readonly Dictionary<string, Action> levels = new Dictionary<string, Action>();
 		static readonly Dictionary<string, Func<GameObject>> prefabs = new Dictionary<string, Func<GameObject>>();
 		static readonly Dictionary<string, Object> resources = new Dictionary<string, Object>();
-		static readonly ConcurrentDictionary<(Type, string), MethodInfo> methods = new ConcurrentDictionary<(Type, string), MethodInfo>();
+		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
-		static bool inFrame, loading, building, buildingPrefab;
+		static bool inFrame, building, buildingPrefab;
 		static string pendingLevel;
 		internal static bool inFixed;
 		internal static int frameCount;
 		internal static double time, fixedTime, levelStartTime, realtime;
 		internal static float deltaTime;
 
-		public static float FrameStep { get; set; } = 0.02f;
-		public static bool QuitRequested { get; set; }
+		public const float FrameStep = 0.02f;
+		public static bool QuitRequested { get; internal set; }
 
-		public static IEnumerable<GameObject> SceneObjects { get { return Live(); } }
+		// The objects of the scene that are not destroyed, in creation order.
+		public static IEnumerable<GameObject> SceneObjects
+		{
+			get
+			{
+				foreach (GameObject go in scene.ToArray())
+					if (!go.destroyed) yield return go;
+			}
+		}
 
-		// Forget every object, level and prefab; time, input, screen, platform and quality back to their defaults.
+		// Forget every object, level and prefab; time, input, platform and quality back to their defaults.
 		public static void Reset()
 		{
 			foreach (GameObject go in scene) MarkDestroyed(go);
 			foreach (Object o in resources.Values)
-				if (o is GameObject) MarkDestroyed((GameObject)o); else if (!ReferenceEquals(o, null)) o.destroyed = true;
+				if (o is GameObject) MarkDestroyed((GameObject)o); else o.destroyed = true;
 			scene.Clear(); behaviours.Clear(); destroyQueue.Clear(); coroutines.Clear();
 			levels.Clear(); prefabs.Clear(); resources.Clear();
-			inFrame = loading = building = buildingPrefab = inFixed = false;
 			pendingLevel = null;
 			frameCount = 0;
 			time = fixedTime = levelStartTime = realtime = 0;
 			deltaTime = 0f;
-			FrameStep = 0.02f;
 			QuitRequested = false;
 			Time.timeScale = 1f;
-			Time.fixedDeltaTime = 0.02f;
 			Application.Reset();
 			Input.Reset();
-			Screen.SetResolution(1024, 768, true);
 			QualitySettings.SetQualityLevel(1);
-			PlayerPrefs.DropCache();
 			Random.Reset();
-			Physics.Reset();
 		}
 
 		public static void RegisterLevel(string name, Action build) { levels[name] = build; }
@@ -70,41 +70,28 @@ namespace UnityEngine
 		// One frame: time, Start, fixed steps (FixedUpdate + physics), Update, coroutines, LateUpdate, destroys, level.
 		public static void Frame()
 		{
-			if (inFrame) throw new InvalidOperationException("Engine.Frame() called inside a frame");
 			inFrame = true;
-			try
+			frameCount++;
+			realtime += FrameStep;
+			deltaTime = FrameStep * Time.timeScale;
+			time += deltaTime;
+			Input.NextFrame();
+			RunStarts();
+			while (fixedTime + Time.fixedDeltaTime <= time + 1e-6)
 			{
-				frameCount++;
-				realtime += FrameStep;
-				deltaTime = FrameStep * Time.timeScale;
-				time += deltaTime;
-				Input.NextFrame();
-				RunStarts();
-				float fdt = Time.fixedDeltaTime;
-				while (fdt > 0f && fixedTime + fdt <= time + 1e-6)
-				{
-					fixedTime += fdt;
-					inFixed = true;
-					Broadcast("FixedUpdate");
-					Physics.Step(fdt);
-					inFixed = false;
-				}
-				RunStarts();
-				Broadcast("Update");
-				RunCoroutines();
-				Broadcast("LateUpdate");
-				while (destroyQueue.Count > 0)
-				{
-					Object[] batch = destroyQueue.ToArray();
-					destroyQueue.Clear();
-					foreach (Object o in batch) DestroyNow(o);
-				}
-			}
-			finally
-			{
-				inFrame = false;
+				fixedTime += Time.fixedDeltaTime;
+				inFixed = true;
+				Broadcast("FixedUpdate");
+				Physics.Step(Time.fixedDeltaTime);
 				inFixed = false;
 			}
+			RunStarts();
+			Broadcast("Update");
+			RunCoroutines();
+			Broadcast("LateUpdate");
+			foreach (Object o in destroyQueue) DestroyNow(o);
+			destroyQueue.Clear();
+			inFrame = false;
 			if (pendingLevel != null)
 			{
 				string level = pendingLevel;
@@ -115,12 +102,6 @@ namespace UnityEngine
 
 		// ---- objects ----
 
-		internal static IEnumerable<GameObject> Live()
-		{
-			foreach (GameObject go in scene.ToArray())
-				if (!go.destroyed) yield return go;
-		}
-
 		internal static void RegisterObject(GameObject go)
 		{
 			if (buildingPrefab) go.isTemplate = true;
@@ -130,7 +111,7 @@ namespace UnityEngine
 		internal static Component AddComponent(GameObject go, Type type)
 		{
 			Component c = Create(type);
-			c.Attach(go);
+			c.m_gameObject = go;
 			go.components.Add(c);
 			MonoBehaviour mb = c as MonoBehaviour;
 			if (mb != null && !go.isTemplate)
@@ -145,12 +126,14 @@ namespace UnityEngine
 		{
 			try
 			{
-				return (Component)Activator.CreateInstance(type, true);
+				return (Component)Activator.CreateInstance(type);
 			}
 			catch (MissingMethodException)
 			{
-				// A script with only a constructor taking parameters (Unity creates it anyway).
-				return (Component)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
+				// A script with only a constructor taking parameters (Pocket): Unity creates it anyway, running none.
+				MonoBehaviour mb = (MonoBehaviour)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
+				mb.m_enabled = true;
+				return mb;
 			}
 		}
 
@@ -162,18 +145,15 @@ namespace UnityEngine
 			if (mb.m_enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) CallMessage(mb, "OnEnable", null);
 		}
 
-		// Awake/OnEnable of everything in the scene that is active and not yet awake (after a level builder).
-		static void AwakePending()
+		// Awake/OnEnable of the behaviours on these objects that are not awake yet, while their object is active.
+		static void AwakeAll(IEnumerable<GameObject> objects)
 		{
-			foreach (GameObject go in scene.ToArray())
-			{
-				if (go.destroyed || !go.activeInHierarchy) continue;
+			foreach (GameObject go in objects)
 				foreach (Component c in go.components.ToArray())
 				{
 					MonoBehaviour mb = c as MonoBehaviour;
 					if (mb != null && !mb.awoken && !mb.destroyed && go.activeInHierarchy) Activate(mb);
 				}
-			}
 		}
 
 		// The GameObjects under go (itself included) whose activeSelf flags are all on from go downwards.
@@ -192,85 +172,49 @@ namespace UnityEngine
 			return list;
 		}
 
+		// Deactivated: its coroutines stop. Activated: Awake/OnEnable the first time, OnEnable after that.
 		internal static void ActiveChanged(GameObject go, bool nowActive)
 		{
-			if (go.isTemplate || go.destroyed) return;
+			if (go.destroyed) return;
 			foreach (GameObject g in ActiveSubtree(go))
 			{
 				foreach (Component c in g.components.ToArray())
 				{
 					MonoBehaviour mb = c as MonoBehaviour;
 					if (mb == null || mb.destroyed) continue;
-					if (nowActive)
-					{
-						if (building) continue;
-						if (!mb.awoken) Activate(mb);
-						else if (mb.m_enabled) CallMessage(mb, "OnEnable", null);
-					}
-					else
-					{
-						StopCoroutines(mb);
-						if (mb.awoken && mb.m_enabled) CallMessage(mb, "OnDisable", null);
-					}
+					if (!nowActive) StopCoroutines(mb);
+					else if (!mb.awoken) Activate(mb);
+					else if (mb.m_enabled) CallMessage(mb, "OnEnable", null);
 				}
 			}
 		}
 
-		internal static void BehaviourEnabled(MonoBehaviour mb, bool on)
+		// A behaviour switched on again gets OnEnable (when it is awake and on an active object).
+		internal static void BehaviourEnabled(MonoBehaviour mb)
 		{
-			GameObject go = mb.gameObject;
-			if (go == null || go.isTemplate || mb.destroyed || !mb.awoken || !go.activeInHierarchy) return;
-			CallMessage(mb, on ? "OnEnable" : "OnDisable", null);
+			if (mb.awoken && !mb.destroyed && mb.gameObject.activeInHierarchy) CallMessage(mb, "OnEnable", null);
 		}
 
-		internal static Object Instantiate(Object original, Vector3? position, Quaternion? rotation)
+		// The game instantiates prefab templates only: their copies are new scene objects, awoken when active.
+		internal static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
 		{
-			if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
-			GameObject src = original as GameObject;
-			if (src == null && original is Component) src = ((Component)original).gameObject;
-			if (src == null)
-			{
-				Object copy = original.CloneShallow();
-				copy.name = original.name + "(Clone)";
-				return copy;
-			}
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
-			List<GameObject> sources = new List<GameObject>(), made = new List<GameObject>();
-			GameObject root = CloneTree(src, null, map, sources, made);
-			root.name = src.name + "(Clone)";
-			root.transform.position = position ?? src.transform.position;
-			root.transform.rotation = rotation ?? src.transform.rotation;
 			List<Component> clones = new List<Component>();
-			for (int i = 0; i < made.Count; i++)
-			{
-				foreach (Component c in sources[i].components)
-				{
-					if (c is Transform || c.destroyed) continue;
-					Component d = (Component)c.CloneShallow();
-					d.m_gameObject = made[i];
-					made[i].components.Add(d);
-					map[c] = d;
-					clones.Add(d);
-				}
-			}
+			GameObject root = CloneTree(original, null, map, clones);
+			root.name = original.name + "(Clone)";
+			root.transform.position = position;
+			root.transform.rotation = rotation;
 			foreach (Component d in clones)
 			{
 				RemapFields(d, map);
-				d.AfterClone();
 				MonoBehaviour mb = d as MonoBehaviour;
-				if (mb != null && !root.isTemplate) behaviours.Add(mb);
+				if (mb != null) behaviours.Add(mb);
 			}
-			if (!building && !root.isTemplate && root.activeInHierarchy)
-				foreach (GameObject g in ActiveSubtree(root))
-					foreach (Component c in g.components.ToArray())
-					{
-						MonoBehaviour mb = c as MonoBehaviour;
-						if (mb != null && !mb.awoken && !mb.destroyed && g.activeInHierarchy) Activate(mb);
-					}
-			return map[original];
+			if (root.activeInHierarchy) AwakeAll(ActiveSubtree(root));
+			return root;
 		}
 
-		static GameObject CloneTree(GameObject src, GameObject parent, Dictionary<Object, Object> map, List<GameObject> sources, List<GameObject> made)
+		static GameObject CloneTree(GameObject src, Transform parent, Dictionary<Object, Object> map, List<Component> clones)
 		{
 			GameObject g = new GameObject(src.name);
 			g.tag = src.tag;
@@ -278,114 +222,54 @@ namespace UnityEngine
 			g.m_activeSelf = src.m_activeSelf;
 			map[src] = g;
 			map[src.transform] = g.transform;
-			sources.Add(src);
-			made.Add(g);
-			if (parent != null) g.transform.SetParentRaw(parent.transform);
+			if (parent != null) g.transform.SetParentRaw(parent);
 			g.transform.localPosition = src.transform.localPosition;
 			g.transform.localRotation = src.transform.localRotation;
 			g.transform.localScale = src.transform.localScale;
-			foreach (Transform child in src.transform.children) CloneTree(child.gameObject, g, map, sources, made);
+			foreach (Component c in src.components)
+			{
+				if (c is Transform) continue;
+				Component d = (Component)c.CloneShallow();
+				d.m_gameObject = g;
+				g.components.Add(d);
+				map[c] = d;
+				clones.Add(d);
+			}
+			foreach (Transform child in src.transform.children) CloneTree(child.gameObject, g.transform, map, clones);
 			return g;
 		}
 
-		static readonly ConcurrentDictionary<Type, FieldInfo[]> cloneFields = new ConcurrentDictionary<Type, FieldInfo[]>();
-
-		// Fields that point into the copied hierarchy are pointed at the copies; arrays and lists are copied.
+		// Fields that point into the copied hierarchy are pointed at the copies.
 		static void RemapFields(Component d, Dictionary<Object, Object> map)
 		{
-			FieldInfo[] fields = cloneFields.GetOrAdd(d.GetType(), t =>
-			{
-				List<FieldInfo> list = new List<FieldInfo>();
-				for (; t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
-					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						if (!f.FieldType.IsValueType && f.FieldType != typeof(string)) list.Add(f);
-				return list.ToArray();
-			});
-			foreach (FieldInfo f in fields)
-			{
-				object v = f.GetValue(d);
-				object r = Remap(v, map);
-				if (!ReferenceEquals(v, r)) f.SetValue(d, r);
-			}
-		}
-
-		static object Remap(object v, Dictionary<Object, Object> map)
-		{
-			if (v == null) return null;
-			Object o = v as Object;
-			if (!ReferenceEquals(o, null))
-			{
-				Object m;
-				return map.TryGetValue(o, out m) ? m : o;
-			}
-			Array a = v as Array;
-			if (a != null)
-			{
-				Array copy = (Array)a.Clone();
-				if (!a.GetType().GetElementType().IsValueType && a.Rank == 1)
-					for (int i = 0; i < copy.Length; i++) copy.SetValue(Remap(copy.GetValue(i), map), i);
-				return copy;
-			}
-			Type t = v.GetType();
-			if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
-			{
-				IList copy = (IList)Activator.CreateInstance(t);
-				foreach (object e in (IList)v) copy.Add(Remap(e, map));
-				return copy;
-			}
-			return v;
+			for (Type t = d.GetType(); t != typeof(Component); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					Object o = f.GetValue(d) as Object, copy;
+					if (!ReferenceEquals(o, null) && map.TryGetValue(o, out copy)) f.SetValue(d, copy);
+				}
 		}
 
 		internal static void QueueDestroy(Object o) { destroyQueue.Add(o); }
 
 		internal static void DestroyNow(Object o)
 		{
-			if (ReferenceEquals(o, null) || o.destroyed) return;
+			if (o.destroyed) return;
 			GameObject go = o as GameObject;
 			if (go != null)
 			{
-				bool active = go.activeInHierarchy;
-				if (!go.isTemplate) SendDestroyMessages(go, active);
 				go.transform.DetachFromParent();
 				MarkDestroyed(go);
-				Compact();
-				return;
 			}
-			Component c = o as Component;
-			if (c is Transform)
+			else
 			{
-				Console.Error.WriteLine("Destroying the transform component is not allowed.");
-				return;
-			}
-			if (c != null)
-			{
-				MonoBehaviour mb = c as MonoBehaviour;
-				if (mb != null && mb.gameObject != null && !mb.gameObject.isTemplate)
-				{
-					StopCoroutines(mb);
-					if (mb.awoken && mb.m_enabled && mb.gameObject.activeInHierarchy) CallMessage(mb, "OnDisable", null);
-					if (mb.awoken) CallMessage(mb, "OnDestroy", null);
-				}
+				// A script (only the LITE build destroys some).
+				Component c = (Component)o;
+				c.gameObject.components.Remove(c);
 				c.destroyed = true;
-				if (c.gameObject != null) c.gameObject.components.RemoveAll(x => ReferenceEquals(x, c));
-				Compact();
-				return;
 			}
-			o.destroyed = true;
-		}
-
-		static void SendDestroyMessages(GameObject go, bool active)
-		{
-			foreach (Component c in go.components.ToArray())
-			{
-				MonoBehaviour mb = c as MonoBehaviour;
-				if (mb == null || mb.destroyed) continue;
-				StopCoroutines(mb);
-				if (mb.awoken && mb.m_enabled && active) CallMessage(mb, "OnDisable", null);
-				if (mb.awoken) CallMessage(mb, "OnDestroy", null);
-			}
-			foreach (Transform child in go.transform.children.ToArray())
-				SendDestroyMessages(child.gameObject, active && child.gameObject.m_activeSelf);
+			scene.RemoveAll(g => g.destroyed);
+			behaviours.RemoveAll(b => b.destroyed);
 		}
 
 		static void MarkDestroyed(GameObject go)
@@ -395,58 +279,37 @@ namespace UnityEngine
 			foreach (Transform child in go.transform.children) MarkDestroyed(child.gameObject);
 		}
 
-		static void Compact()
-		{
-			scene.RemoveAll(g => g.destroyed);
-			behaviours.RemoveAll(b => b.destroyed);
-		}
-
 		// ---- levels and resources ----
 
+		// Inside a frame: at the end of that frame; outside one (the host's first load, a host tap): at once.
 		internal static void LoadLevel(string name)
 		{
-			if (inFrame || loading) pendingLevel = name;
+			if (inFrame) pendingLevel = name;
 			else DoLoad(name);
 		}
 
 		static void DoLoad(string name)
 		{
-			Action build;
-			if (!levels.TryGetValue(name, out build))
-			{
-				Console.Error.WriteLine("Level '" + name + "' couldn't be loaded because it has not been added to the build settings.");
-				return;
-			}
-			loading = true;
-			try
-			{
-				foreach (GameObject go in scene.ToArray())
-					if (!go.destroyed && go.transform.parent == null && !go.keepOnLoad) DestroyNow(go);
-				Application.loadedLevelName = name;
-				levelStartTime = time;
-				building = true;
-				try { build(); }
-				catch (Exception e) { LogException(e, "level builder '" + name + "'"); }
-				finally { building = false; }
-				AwakePending();
-			}
-			finally
-			{
-				loading = false;
-			}
+			foreach (GameObject go in scene.ToArray())
+				if (go.transform.parent == null && !go.keepOnLoad) DestroyNow(go);
+			Application.loadedLevelName = name;
+			levelStartTime = time;
+			building = true;
+			levels[name]();
+			building = false;
+			AwakeAll(scene.ToArray());
 		}
 
 		internal static Object LoadResource(string path)
 		{
 			Object o;
-			if (resources.TryGetValue(path, out o) && o) return o;
+			if (resources.TryGetValue(path, out o)) return o;
 			Func<GameObject> build;
 			if (prefabs.TryGetValue(path, out build))
 			{
-				bool was = buildingPrefab;
 				buildingPrefab = true;
-				try { o = build(); }
-				finally { buildingPrefab = was; }
+				o = build();
+				buildingPrefab = false;
 			}
 			else
 			{
@@ -462,38 +325,25 @@ namespace UnityEngine
 		// The most-derived method of that name at any access level with at most one parameter, walking base classes.
 		internal static MethodInfo FindMethod(Type type, string name)
 		{
-			return methods.GetOrAdd((type, name), key =>
-			{
-				for (Type t = key.Item1; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != typeof(Object) && t != typeof(object); t = t.BaseType)
-					foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						if (m.Name == key.Item2 && !m.IsGenericMethodDefinition && m.GetParameters().Length <= 1) return m;
-				return null;
-			});
+			MethodInfo found;
+			if (methods.TryGetValue((type, name), out found)) return found;
+			for (Type t = type; t != typeof(MonoBehaviour) && found == null; t = t.BaseType)
+				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (m.Name == name && m.GetParameters().Length <= 1) { found = m; break; }
+			methods[(type, name)] = found;
+			return found;
 		}
 
 		// Calls m on b (with value when it takes a parameter); exceptions are printed and swallowed, like Unity logs them.
 		internal static object Invoke(MonoBehaviour b, MethodInfo m, object value)
 		{
-			ParameterInfo[] ps = m.GetParameters();
-			object[] args = null;
-			if (ps.Length == 1)
-			{
-				Type pt = ps[0].ParameterType;
-				object a = value;
-				if (a == null) a = pt.IsValueType ? Activator.CreateInstance(pt) : null;
-				else if (!pt.IsInstanceOfType(a) && a is IConvertible && pt.IsPrimitive)
-				{
-					try { a = Convert.ChangeType(a, pt, CultureInfo.InvariantCulture); } catch (Exception) { }
-				}
-				args = new object[] { a };
-			}
 			try
 			{
-				return m.Invoke(b, args);
+				return m.Invoke(b, m.GetParameters().Length == 1 ? new object[] { value } : null);
 			}
 			catch (TargetInvocationException e)
 			{
-				LogException(e.InnerException ?? e, b.GetType().Name + "." + m.Name);
+				LogException(e.InnerException, b.GetType().Name + "." + m.Name);
 			}
 			catch (ArgumentException e)
 			{
@@ -502,21 +352,17 @@ namespace UnityEngine
 			return null;
 		}
 
+		// The method of that name on b, if it has one; an IEnumerator result runs as a coroutine.
 		static void CallMessage(MonoBehaviour b, string name, object value)
 		{
 			MethodInfo m = FindMethod(b.GetType(), name);
-			if (m != null) CallMessage(b, m, value);
-		}
-
-		static void CallMessage(MonoBehaviour b, MethodInfo m, object value)
-		{
+			if (m == null) return;
 			IEnumerator routine = Invoke(b, m, value) as IEnumerator;
 			if (routine != null) StartCoroutine(b, routine);
 		}
 
 		internal static void SendMessage(GameObject go, string name, object value)
 		{
-			if (go.destroyed || go.isTemplate) return;
 			foreach (Component c in go.components.ToArray())
 			{
 				MonoBehaviour mb = c as MonoBehaviour;
@@ -539,11 +385,7 @@ namespace UnityEngine
 		static void Broadcast(string name)
 		{
 			foreach (MonoBehaviour b in behaviours.ToArray())
-			{
-				if (b.destroyed || !b.started || !b.m_enabled || !b.gameObject.activeInHierarchy) continue;
-				MethodInfo m = FindMethod(b.GetType(), name);
-				if (m != null) CallMessage(b, m, null);
-			}
+				if (!b.destroyed && b.started && b.m_enabled && b.gameObject.activeInHierarchy) CallMessage(b, name, null);
 		}
 
 		static void RunStarts()
@@ -571,20 +413,19 @@ namespace UnityEngine
 
 		// ---- coroutines ----
 
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
+		internal static void StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			if (routine == null) return null;
-			if (owner.destroyed || owner.gameObject == null || owner.gameObject.isTemplate || !owner.gameObject.activeInHierarchy)
+			if (owner.destroyed || !owner.gameObject.activeInHierarchy)
 			{
 				Console.Error.WriteLine("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
-				return null;
+				return;
 			}
 			Coroutine c = new Coroutine(owner, routine);
 			coroutines.Add(c);
 			Step(c);
-			return c;
 		}
 
+		// Runs the routine to its next yield: WaitForSeconds waits that long, anything else one frame.
 		static void Step(Coroutine c)
 		{
 			bool more;
@@ -594,33 +435,11 @@ namespace UnityEngine
 				LogException(e, c.owner.GetType().Name + " coroutine");
 				more = false;
 			}
+			if (!more) c.done = true;
 			if (c.done) return;
-			if (!more)
-			{
-				c.done = true;
-				if (c.waiters != null)
-					foreach (Coroutine w in c.waiters.ToArray())
-						if (!w.done && OwnerAlive(w)) Step(w);
-				return;
-			}
-			object y = c.routine.Current;
+			WaitForSeconds wait = c.routine.Current as WaitForSeconds;
 			c.yieldFrame = frameCount;
-			c.until = double.NegativeInfinity;
-			c.waitingOn = null;
-			WaitForSeconds wait = y as WaitForSeconds;
-			Coroutine other = y as Coroutine;
-			if (wait != null) c.until = (inFixed ? fixedTime : time) + wait.seconds;
-			else if (other != null && !other.done)
-			{
-				c.waitingOn = other;
-				if (other.waiters == null) other.waiters = new List<Coroutine>();
-				other.waiters.Add(c);
-			}
-		}
-
-		static bool OwnerAlive(Coroutine c)
-		{
-			return !c.owner.destroyed && c.owner.gameObject != null && !c.owner.gameObject.destroyed && c.owner.gameObject.activeInHierarchy;
+			c.until = wait != null ? (inFixed ? fixedTime : time) + wait.seconds : double.NegativeInfinity;
 		}
 
 		static void RunCoroutines()
@@ -628,10 +447,8 @@ namespace UnityEngine
 			foreach (Coroutine c in coroutines.ToArray())
 			{
 				if (c.done) continue;
-				if (!OwnerAlive(c)) { c.done = true; continue; }
-				if (c.waitingOn != null && !c.waitingOn.done) continue;
-				if (c.yieldFrame >= frameCount || time + 1e-5 < c.until) continue;
-				Step(c);
+				if (c.owner.destroyed || !c.owner.gameObject.activeInHierarchy) c.done = true;
+				else if (c.yieldFrame < frameCount && time + 1e-5 >= c.until) Step(c);
 			}
 			coroutines.RemoveAll(c => c.done);
 		}
@@ -643,68 +460,43 @@ namespace UnityEngine
 		}
 	}
 
-	public class YieldInstruction
-	{
-	}
-
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal readonly float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public sealed class Coroutine : YieldInstruction
+	sealed class Coroutine
 	{
 		internal readonly MonoBehaviour owner;
 		internal readonly IEnumerator routine;
 		internal bool done;
 		internal int yieldFrame;
 		internal double until;
-		internal Coroutine waitingOn;
-		internal List<Coroutine> waiters;
 
 		internal Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; this.routine = routine; }
-	}
-
-	public enum SendMessageOptions
-	{
-		RequireReceiver = 0,
-		DontRequireReceiver = 1
 	}
 
 	public enum RuntimePlatform
 	{
 		OSXEditor = 0,
-		OSXPlayer = 1,
 		WindowsPlayer = 2,
-		OSXWebPlayer = 3,
-		OSXDashboardPlayer = 4,
-		WindowsWebPlayer = 5,
-		WindowsEditor = 7,
 		IPhonePlayer = 8,
 		Android = 11,
-		LinuxPlayer = 13,
-		MetroPlayerX86 = 18,
-		MetroPlayerX64 = 19,
-		MetroPlayerARM = 20,
-		WP8Player = 21,
-		BB10Player = 22
+		WP8Player = 21
 	}
 
 	public static class Application
 	{
-		static RuntimePlatform m_platform = RuntimePlatform.WindowsPlayer;
-
 		internal static void Reset()
 		{
-			m_platform = RuntimePlatform.WindowsPlayer;
+			platform = RuntimePlatform.WindowsPlayer;
 			loadedLevelName = "";
-			targetFrameRate = -1;
 		}
 
-		public static RuntimePlatform platform { get { return m_platform; } }
-		public static void SetPlatform(RuntimePlatform value) { m_platform = value; }
-		public static int targetFrameRate { get; set; } = -1;
+		public static RuntimePlatform platform { get; private set; } = RuntimePlatform.WindowsPlayer;
+		public static void SetPlatform(RuntimePlatform value) { platform = value; }
+		public static int targetFrameRate { get; set; }
 		public static string loadedLevelName { get; internal set; } = "";
 
 		// Inside a frame: at the end of that frame; outside one (the host's first load): at once.
@@ -719,21 +511,15 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		static float m_timeScale = 1f;
-
 		public static float time { get { return (float)(Engine.inFixed ? Engine.fixedTime : Engine.time); } }
 		public static float deltaTime { get { return Engine.inFixed ? fixedDeltaTime : Engine.deltaTime; } }
 		public static float timeSinceLevelLoad
 		{
-			get { return (float)Math.Max(0.0, (Engine.inFixed ? Engine.fixedTime : Engine.time) - Engine.levelStartTime); }
+			get { return (float)((Engine.inFixed ? Engine.fixedTime : Engine.time) - Engine.levelStartTime); }
 		}
 		public static float realtimeSinceStartup { get { return (float)Engine.realtime; } }
-		public static float fixedDeltaTime { get; set; } = 0.02f;
-		public static float timeScale
-		{
-			get { return m_timeScale; }
-			set { m_timeScale = value < 0f ? 0f : value; }
-		}
+		public static float fixedDeltaTime { get { return 0.02f; } }
+		public static float timeScale { get; set; } = 1f;
 	}
 
 	public static class Resources

@@ -2,7 +2,7 @@
 // sphere and box colliders (boxes axis-aligned in world space) report OnCollisionEnter/Stay/Exit; two moving spheres
 // exchange their velocity components along the contact normal. Physics.SphereCast/Raycast test the colliders, and a
 // collider that already overlaps the cast at its start is a hit at distance 0. No gravity, friction or joints.
-using System;
+// As in the game, a collider's rigidbody is on its own object, and only spheres (the balls) have rigidbodies.
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 
@@ -11,8 +11,7 @@ namespace UnityEngine
 	public enum RigidbodyInterpolation
 	{
 		None = 0,
-		Interpolate = 1,
-		Extrapolate = 2
+		Interpolate = 1
 	}
 
 	public class Rigidbody : Component
@@ -27,39 +26,17 @@ namespace UnityEngine
 
 	public class Collider : Component
 	{
-		bool m_enabled = true;
-
-		public bool enabled { get { return m_enabled; } set { m_enabled = value; } }
-
-		// The Rigidbody on this object or the nearest parent.
-		public Rigidbody attachedRigidbody
-		{
-			get
-			{
-				for (Transform t = transform; t != null; t = t.parent)
-				{
-					Rigidbody rb = t.gameObject.GetComponent<Rigidbody>();
-					if (rb != null) return rb;
-				}
-				return null;
-			}
-		}
-
-		// World-space AABB (boxes) or centre and radius (spheres).
-		internal virtual bool IsSphere { get { return false; } }
-		internal virtual void GetSphere(out Vector3 centre, out float radius) { centre = transform.position; radius = 0f; }
-		internal virtual void GetBox(out Vector3 min, out Vector3 max) { min = max = transform.position; }
+		public bool enabled { get; set; } = true;
 	}
 
 	public class SphereCollider : Collider
 	{
 		public float radius { get; set; } = 0.5f;
-		public Vector3 center { get; set; }
 
-		internal override bool IsSphere { get { return true; } }
-		internal override void GetSphere(out Vector3 c, out float r)
+		// World centre and radius (scaled by the largest axis of the object's scale).
+		internal void GetSphere(out Vector3 c, out float r)
 		{
-			c = transform.TransformPoint(center);
+			c = transform.position;
 			Vector3 s = transform.lossyScale;
 			r = radius * Mathf.Max(Mathf.Abs(s.x), Mathf.Max(Mathf.Abs(s.y), Mathf.Abs(s.z)));
 		}
@@ -68,17 +45,16 @@ namespace UnityEngine
 	public class BoxCollider : Collider
 	{
 		public Vector3 size { get; set; } = Vector3.one;
-		public Vector3 center { get; set; }
 
 		// The world AABB of the box's eight corners.
-		internal override void GetBox(out Vector3 min, out Vector3 max)
+		internal void GetBox(out Vector3 min, out Vector3 max)
 		{
 			min = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue);
 			max = -min;
 			Vector3 h = size * 0.5f;
 			for (int i = 0; i < 8; i++)
 			{
-				Vector3 p = transform.TransformPoint(center + new Vector3((i & 1) != 0 ? h.x : -h.x, (i & 2) != 0 ? h.y : -h.y, (i & 4) != 0 ? h.z : -h.z));
+				Vector3 p = transform.TransformPoint(new Vector3((i & 1) != 0 ? h.x : -h.x, (i & 2) != 0 ? h.y : -h.y, (i & 4) != 0 ? h.z : -h.z));
 				min = new Vector3(Mathf.Min(min.x, p.x), Mathf.Min(min.y, p.y), Mathf.Min(min.z, p.z));
 				max = new Vector3(Mathf.Max(max.x, p.x), Mathf.Max(max.y, p.y), Mathf.Max(max.z, p.z));
 			}
@@ -88,63 +64,48 @@ namespace UnityEngine
 	public class Collision
 	{
 		readonly Collider m_collider;
-		readonly Rigidbody m_rigidbody;
 		readonly Vector3 m_relativeVelocity;
 
-		internal Collision(Collider collider, Rigidbody rigidbody, Vector3 relativeVelocity)
+		internal Collision(Collider collider, Vector3 relativeVelocity)
 		{
 			m_collider = collider;
-			m_rigidbody = rigidbody;
 			m_relativeVelocity = relativeVelocity;
 		}
 
 		public Collider collider { get { return m_collider; } }
-		public Rigidbody rigidbody { get { return m_rigidbody; } }
-		public GameObject gameObject { get { return m_rigidbody != null ? m_rigidbody.gameObject : m_collider.gameObject; } }
-		public Transform transform { get { return m_rigidbody != null ? m_rigidbody.transform : m_collider.transform; } }
+		public GameObject gameObject { get { return m_collider.gameObject; } }
+		public Transform transform { get { return m_collider.transform; } }
 		public Vector3 relativeVelocity { get { return m_relativeVelocity; } }
 	}
 
 	public struct RaycastHit
 	{
-		internal Collider m_collider;
-
-		public Collider collider { get { return m_collider; } }
+		public Collider collider { get; internal set; }
 		public Vector3 point { get; set; }
 		public Vector3 normal { get; set; }
 		public float distance { get; set; }
-		public Transform transform { get { return m_collider == null ? null : m_collider.transform; } }
-		public Rigidbody rigidbody { get { return m_collider == null ? null : m_collider.attachedRigidbody; } }
 	}
 
 	public struct LayerMask
 	{
 		int m_mask;
 
-		public int value { get { return m_mask; } set { m_mask = value; } }
+		public int value { get { return m_mask; } }
 
 		public static implicit operator int(LayerMask mask) { return mask.m_mask; }
 		public static implicit operator LayerMask(int value) { LayerMask m; m.m_mask = value; return m; }
 
-		// Unity's built-in layers; user layers are not named here.
+		// Only the layer the game asks for by name.
 		public static int NameToLayer(string layerName)
 		{
-			switch (layerName)
-			{
-				case "Default": return 0;
-				case "TransparentFX": return 1;
-				case "Ignore Raycast": return 2;
-				case "Water": return 4;
-				default: return -1;
-			}
+			return layerName == "Default" ? 0 : -1;
 		}
 	}
 
 	public static class Physics
 	{
-		public const int IgnoreRaycastLayer = 4;
-		public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
-		public const int AllLayers = -1;
+		// Every layer but Unity's "Ignore Raycast" (2).
+		public const int DefaultRaycastLayers = ~(1 << 2);
 
 		struct Pair
 		{
@@ -160,16 +121,10 @@ namespace UnityEngine
 		static List<Pair> contacts = new List<Pair>();
 		static HashSet<Pair> contactSet = new HashSet<Pair>(new PairComparer());
 
-		internal static void Reset()
-		{
-			contacts = new List<Pair>();
-			contactSet = new HashSet<Pair>(new PairComparer());
-		}
-
 		static List<Collider> ActiveColliders(int layerMask)
 		{
 			List<Collider> list = new List<Collider>();
-			foreach (GameObject go in Engine.Live())
+			foreach (GameObject go in Engine.SceneObjects)
 			{
 				if (((1 << go.layer) & layerMask) == 0 || !go.activeInHierarchy) continue;
 				foreach (Component c in go.components)
@@ -184,7 +139,7 @@ namespace UnityEngine
 		// One fixed step: move the bodies, then report the contacts.
 		internal static void Step(float dt)
 		{
-			foreach (GameObject go in Engine.Live())
+			foreach (GameObject go in Engine.SceneObjects)
 			{
 				if (!go.activeInHierarchy) continue;
 				Rigidbody rb = go.GetComponent<Rigidbody>();
@@ -194,16 +149,16 @@ namespace UnityEngine
 				go.transform.position = go.transform.position + rb.velocity * dt;
 			}
 
-			List<Collider> cols = ActiveColliders(AllLayers);
+			// Pairs with at least one moving body.
+			List<Collider> cols = ActiveColliders(~0);
 			List<Pair> now = new List<Pair>();
 			HashSet<Pair> nowSet = new HashSet<Pair>(new PairComparer());
 			for (int i = 0; i < cols.Count; i++)
 			{
-				Rigidbody ri = cols[i].attachedRigidbody;
+				Rigidbody ri = cols[i].rigidbody;
 				for (int j = i + 1; j < cols.Count; j++)
 				{
-					Rigidbody rj = cols[j].attachedRigidbody;
-					if (ri == rj && ri != null) continue;
+					Rigidbody rj = cols[j].rigidbody;
 					if ((ri == null || ri.isKinematic) && (rj == null || rj.isKinematic)) continue;
 					if (!Overlap(cols[i], cols[j])) continue;
 					Pair p = new Pair { a = cols[i], b = cols[j] };
@@ -217,14 +172,14 @@ namespace UnityEngine
 			contacts = now;
 			contactSet = nowSet;
 			foreach (Pair p in before)
-				if (!nowSet.Contains(p) && !p.a.destroyed && !p.b.destroyed) Send(p, "OnCollisionExit");
+				if (!nowSet.Contains(p) && !p.a.destroyed && !p.b.destroyed) Send(p, "OnCollisionExit", Velocity(p.a) - Velocity(p.b));
 			foreach (Pair p in now)
 			{
 				if (p.a.destroyed || p.b.destroyed) continue;
-				if (beforeSet.Contains(p)) Send(p, "OnCollisionStay");
+				Vector3 rel = Velocity(p.a) - Velocity(p.b);
+				if (beforeSet.Contains(p)) Send(p, "OnCollisionStay", rel);
 				else
 				{
-					Vector3 rel = Velocity(p.a) - Velocity(p.b);
 					Bounce(p);
 					Send(p, "OnCollisionEnter", rel);
 				}
@@ -233,65 +188,52 @@ namespace UnityEngine
 
 		static Vector3 Velocity(Collider c)
 		{
-			Rigidbody rb = c.attachedRigidbody;
+			Rigidbody rb = c.rigidbody;
 			return rb == null ? Vector3.zero : rb.velocity;
 		}
 
 		// Equal masses: two approaching spheres swap their velocity components along the line of centres.
 		static void Bounce(Pair p)
 		{
-			if (!p.a.IsSphere || !p.b.IsSphere) return;
-			Rigidbody ra = p.a.attachedRigidbody, rb = p.b.attachedRigidbody;
-			if (ra == null || rb == null || ra.isKinematic || rb.isKinematic) return;
+			SphereCollider sa = p.a as SphereCollider, sb = p.b as SphereCollider;
+			Rigidbody ra = p.a.rigidbody, rb = p.b.rigidbody;
+			if (sa == null || sb == null || ra == null || rb == null || ra.isKinematic || rb.isKinematic) return;
 			Vector3 ca, cb;
 			float r;
-			p.a.GetSphere(out ca, out r);
-			p.b.GetSphere(out cb, out r);
+			sa.GetSphere(out ca, out r);
+			sb.GetSphere(out cb, out r);
 			Vector3 n = Vector3.Normalize(ca - cb);
-			if (n == Vector3.zero) return;
 			float va = Vector3.Dot(ra.velocity, n), vb = Vector3.Dot(rb.velocity, n);
 			if (va - vb >= 0f) return;
 			ra.velocity = ra.velocity + (vb - va) * n;
 			rb.velocity = rb.velocity + (va - vb) * n;
 		}
 
-		static void Send(Pair p, string message, Vector3? relative = null)
+		static void Send(Pair p, string message, Vector3 rel)
 		{
-			Vector3 rel = relative ?? Velocity(p.a) - Velocity(p.b);
-			Rigidbody ra = p.a.attachedRigidbody, rb = p.b.attachedRigidbody;
-			SendTo(p.a, ra, message, new Collision(p.b, rb, rel));
-			SendTo(p.b, rb, message, new Collision(p.a, ra, -rel));
+			Engine.SendCollisionMessage(p.a.gameObject, message, new Collision(p.b, rel));
+			Engine.SendCollisionMessage(p.b.gameObject, message, new Collision(p.a, -rel));
 		}
 
-		static void SendTo(Collider self, Rigidbody body, string message, Collision collision)
-		{
-			Engine.SendCollisionMessage(self.gameObject, message, collision);
-			if (body != null && body.gameObject != self.gameObject) Engine.SendCollisionMessage(body.gameObject, message, collision);
-		}
-
+		// Sphere-sphere or sphere-box: a pair always holds a sphere, as only the balls move.
 		static bool Overlap(Collider a, Collider b)
 		{
-			if (a.IsSphere && b.IsSphere)
+			SphereCollider s = a as SphereCollider, t = b as SphereCollider;
+			Vector3 c;
+			float r;
+			if (s != null && t != null)
 			{
-				Vector3 ca, cb;
-				float ra, rb;
-				a.GetSphere(out ca, out ra);
-				b.GetSphere(out cb, out rb);
-				return (ca - cb).sqrMagnitude < (ra + rb) * (ra + rb);
-			}
-			if (a.IsSphere || b.IsSphere)
-			{
-				Collider s = a.IsSphere ? a : b, box = a.IsSphere ? b : a;
-				Vector3 c, min, max;
-				float r;
+				Vector3 ct;
+				float rt;
 				s.GetSphere(out c, out r);
-				box.GetBox(out min, out max);
-				return (c - Closest(c, min, max)).sqrMagnitude < r * r;
+				t.GetSphere(out ct, out rt);
+				return (c - ct).sqrMagnitude < (r + rt) * (r + rt);
 			}
-			Vector3 amin, amax, bmin, bmax;
-			a.GetBox(out amin, out amax);
-			b.GetBox(out bmin, out bmax);
-			return amin.x < bmax.x && bmin.x < amax.x && amin.y < bmax.y && bmin.y < amax.y && amin.z < bmax.z && bmin.z < amax.z;
+			if (s == null) { s = t; b = a; }
+			s.GetSphere(out c, out r);
+			Vector3 min, max;
+			((BoxCollider)b).GetBox(out min, out max);
+			return (c - Closest(c, min, max)).sqrMagnitude < r * r;
 		}
 
 		static Vector3 Closest(Vector3 p, Vector3 min, Vector3 max)
@@ -299,12 +241,12 @@ namespace UnityEngine
 			return new Vector3(Mathf.Clamp(p.x, min.x, max.x), Mathf.Clamp(p.y, min.y, max.y), Mathf.Clamp(p.z, min.z, max.z));
 		}
 
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance)
 		{
-			return Cast(origin, 0f, direction, out hitInfo, distance, layerMask);
+			return Cast(origin, 0f, direction, out hitInfo, distance, DefaultRaycastLayers);
 		}
 
-		public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
+		public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float distance, int layerMask = DefaultRaycastLayers)
 		{
 			return Cast(origin, radius, direction, out hitInfo, distance, layerMask);
 		}
@@ -321,7 +263,7 @@ namespace UnityEngine
 				RaycastHit h;
 				if (!Start(origin, radius, d, c, out h) && !(sweep && Sweep(origin, radius, d, distance, c, out h))) continue;
 				if (found && h.distance >= hitInfo.distance) continue;
-				h.m_collider = c;
+				h.collider = c;
 				hitInfo = h;
 				found = true;
 			}
@@ -331,11 +273,12 @@ namespace UnityEngine
 		static bool Start(Vector3 o, float r, Vector3 d, Collider c, out RaycastHit h)
 		{
 			h = new RaycastHit();
-			if (c.IsSphere)
+			SphereCollider sphere = c as SphereCollider;
+			if (sphere != null)
 			{
 				Vector3 centre;
 				float R;
-				c.GetSphere(out centre, out R);
+				sphere.GetSphere(out centre, out R);
 				Vector3 off = o - centre;
 				if (off.sqrMagnitude >= (R + r) * (R + r)) return false;
 				Vector3 n = Vector3.Normalize(off);
@@ -345,7 +288,7 @@ namespace UnityEngine
 				return true;
 			}
 			Vector3 min, max;
-			c.GetBox(out min, out max);
+			((BoxCollider)c).GetBox(out min, out max);
 			Vector3 p = Closest(o, min, max);
 			bool inside = o.x > min.x && o.x < max.x && o.y > min.y && o.y < max.y && o.z > min.z && o.z < max.z;
 			if (!inside)
@@ -369,11 +312,12 @@ namespace UnityEngine
 		static bool Sweep(Vector3 o, float r, Vector3 d, float distance, Collider c, out RaycastHit h)
 		{
 			h = new RaycastHit();
-			if (c.IsSphere)
+			SphereCollider sphere = c as SphereCollider;
+			if (sphere != null)
 			{
 				Vector3 centre;
 				float R;
-				c.GetSphere(out centre, out R);
+				sphere.GetSphere(out centre, out R);
 				Vector3 m = o - centre;
 				float b = Vector3.Dot(m, d), cc = m.sqrMagnitude - (R + r) * (R + r);
 				if (cc > 0f && b > 0f) return false;
@@ -388,7 +332,7 @@ namespace UnityEngine
 				return true;
 			}
 			Vector3 min, max;
-			c.GetBox(out min, out max);
+			((BoxCollider)c).GetBox(out min, out max);
 			Vector3 gmin = min - Vector3.one * r, gmax = max + Vector3.one * r;
 			float tEnter = float.NegativeInfinity, tExit = float.PositiveInfinity;
 			int enterAxis = -1;

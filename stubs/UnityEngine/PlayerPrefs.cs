@@ -20,8 +20,6 @@ namespace UnityEngine
 			set { m_path = value; store = null; }
 		}
 
-		internal static void DropCache() { store = null; }
-
 		public static bool HasKey(string key) { return Store.ContainsKey(key); }
 
 		public static int GetInt(string key) { return GetInt(key, 0); }
@@ -36,11 +34,10 @@ namespace UnityEngine
 			object v;
 			return Store.TryGetValue(key, out v) && v is float ? (float)v : defaultValue;
 		}
-		public static string GetString(string key) { return GetString(key, ""); }
-		public static string GetString(string key, string defaultValue)
+		public static string GetString(string key)
 		{
 			object v;
-			return Store.TryGetValue(key, out v) && v is string ? (string)v : defaultValue;
+			return Store.TryGetValue(key, out v) && v is string ? (string)v : "";
 		}
 
 		public static void SetInt(string key, int value) { Store[key] = value; Save(); }
