@@ -233,6 +233,10 @@ public static class Levels
 		ghost.AddComponent<Renderer>();
 		ghost.AddComponent<BallScript>();
 		shot.whiteBallGhost = ghost;
+		shot.firstLine = Make("FirstLine");    // the aiming lines: drawn only, placed by shooting
+		shot.whiteLine = Make("WhiteLine");
+		shot.targetLine = Make("TargetLine");
+		foreach (GameObject line in new GameObject[] { shot.firstLine, shot.whiteLine, shot.targetLine }) line.AddComponent<Renderer>();
 		Make("afterShotBallTarget");
 
 		GameObject bars = Make("WoodenBars");
@@ -444,7 +448,7 @@ public static class Levels
 		PopUp popup = Panel<PopUp>(parent, name);
 		popup.Window = Make("Window", popup.gameObject);
 		popup.Background = Make("PopUpBackground", popup.Window);
-		popup.Background.AddComponent<UISprite>();
+		Make("Sprite", popup.Background).AddComponent<UISprite>();    // PopUp scales the sprite and sizes the collider to it
 		popup.Background.AddComponent<BoxCollider>();
 		popup.Title = Make("PopUpTitle", popup.Window);
 		popup.Title.AddComponent<UILabel>();

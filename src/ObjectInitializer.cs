@@ -18,7 +18,7 @@ public class ObjectInitializer : MonoBehaviour
 	private static float POCKET_CAMERA_DISTANCE = 3.0f;		// pocket camera spot, in front of the pocket
 	private static float NORMAL_WIDTH = 15.0f;
 	private static float NORMAL_DEPTH = 30.0f;
-	private static float LARGE_CUBE_WIDTH = 18.75f;			// 10' against 8'
+	private static float LARGE_WIDTH = 18.75f;				// 10' against 8'
 	
 	// kolory bil 1-7 (9-15 i dodatkowe bile 3D Ball powtarzaja je), 8 czarna
 	private static Color[] BALL_COLORS = {
@@ -107,10 +107,10 @@ public class ObjectInitializer : MonoBehaviour
 		
 		bool normal = tableType == Enums.TableType.Normal || tableType == Enums.TableType.Normal_L;
 		bool corners = normal || tableType == Enums.TableType.Cube_S_Corner || tableType == Enums.TableType.Cube_L_Corner;
-		bool centres = !corners || tableType == Enums.TableType.Normal_L;
-		bool large = tableType == Enums.TableType.Cube_L_Corner || tableType == Enums.TableType.Cube_L_Center;
-		tableWidth = large ? LARGE_CUBE_WIDTH : NORMAL_WIDTH;
-		tableDepth = normal ? NORMAL_DEPTH : tableWidth;
+		bool centres = !corners;
+		bool large = tableType == Enums.TableType.Normal_L || tableType == Enums.TableType.Cube_L_Corner || tableType == Enums.TableType.Cube_L_Center;
+		tableWidth = large ? LARGE_WIDTH : NORMAL_WIDTH;
+		tableDepth = normal ? tableWidth * NORMAL_DEPTH / NORMAL_WIDTH : tableWidth;
 		Vector3 half = new Vector3(tableWidth, tableWidth, tableDepth) / 2;
 		
 		// Bandy: para scian na kazda os
@@ -252,7 +252,7 @@ public class ObjectInitializer : MonoBehaviour
 		}
 		
 		// Ball 1 at the front of the rack (towards the white ball), the 8 (the 9 in 9-ball) on the foot spot, others at random
-		List<Vector3> spots = getRackSpots(numbers.Count, new Vector3(0.0f, 0.0f, tableDepth / 4));
+		List<Vector3> spots = getRackSpots(numbers.Count, new Vector3(0.0f, 0.0f, tableDepth / 4), rules == Enums.Rules.NineBall);
 		int front = 0;
 		for (int s = 1; s < spots.Count; s++)
 			if (spots[s].z < spots[front].z)
@@ -290,14 +290,15 @@ public class ObjectInitializer : MonoBehaviour
 	}
 	
 	// Rack: the nearest points of a close-packed (fcc) lattice around the foot spot; among equally near points
-	// those along z first, front first, so 9 balls make a double pyramid and 15 a ball pointing at the white ball.
-	private List<Vector3> getRackSpots(int count, Vector3 footSpot)
+	// those along z first, front first, so 15 balls make a ball pointing at the white ball. Flat (9-ball): only the
+	// lattice's plane y = 0, so 9 balls make the diamond, one ball at the front and one at the back.
+	private List<Vector3> getRackSpots(int count, Vector3 footSpot, bool flat)
 	{
 		List<Vector3> cells = new List<Vector3>();
 		for (int i = -2; i <= 2; i++)
 			for (int j = -2; j <= 2; j++)
 				for (int k = -2; k <= 2; k++)
-					if ((i + j + k) % 2 == 0)
+					if ((i + j + k) % 2 == 0 && (!flat || j == 0))
 						cells.Add(new Vector3(i, j, k));
 		cells.Sort(delegate(Vector3 a, Vector3 b)
 		{

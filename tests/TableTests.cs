@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -78,6 +79,19 @@ public class TableTests
 		Assert.Contains("buttons: SettingsButton, SwitchCamera, FreezeCamera, ArrowLeft, ArrowRight, ArrowUp, ArrowDown, Shoot, ReSetBall", host.Execute("show"));
 	}
 
+	// Ball in hand after a foul (the 4 hit first in 9-ball), put down on ball 5 of the rack: the white ends clear of it.
+	[Fact]
+	public void TheCueBallPutOnABallEndsClearOfIt()
+	{
+		Host host = Start(true, "click GameSettings9Ball");
+		host.Execute("swipe 60 0");
+		Shoot(host, 0.2f);
+		Assert.Equal(Enums.GameflowMode.M_SET_FAUL, GameState.Instance.getCurrentGameFlowMode());
+		foreach (string line in new[] { "slide SliderX 0.39622", "slide SliderY 0.5", "slide SliderZ 0.75952", "click SetBall" })
+			host.Execute(line);
+		Assert.True(Vector3.Distance(White, Game.getBallWithNumber(5).transform.position) >= 1f);
+	}
+
 	[Fact]
 	public void AimsWithSwipeArrowsZoomAndTheCameras()
 	{
@@ -90,8 +104,10 @@ public class TableTests
 		Assert.Equal(1f, Vector3.Distance(ghost.transform.position, target.transform.position), 2);    // ghost touches it
 		Assert.Same(target.BallTexture, GameObject.Find("BallTarget").renderer.material.mainTexture);
 
+		Vector3 line = GameObject.Find("FirstLine").transform.position;
 		host.Execute("swipe 100 0");
 		Assert.True(view.transform.forward.x > 0.2f);
+		Assert.True(GameObject.Find("FirstLine").transform.position.x > line.x + 0.5f);    // the aiming line turns with it
 		Vector3 aim = view.transform.forward;
 		host.Execute("click ArrowLeft");
 		Assert.True(view.transform.forward.x < aim.x);
@@ -110,6 +126,49 @@ public class TableTests
 		Assert.True(Vector3.Distance(aim, view.transform.forward) < 1e-4f);
 		host.Execute("click FreezeCamera");
 		Assert.False(cameras.FreezeCameraActive);
+	}
+
+	// The break: half power straight up the table meets the 9-ball rack's lone front ball, the 1, first: no foul,
+	// the turn passes (a shot that pots nothing).
+	[Fact]
+	public void BreaksTheRackOnBallOne()
+	{
+		Host host = Start(true, "click GameSettings9Ball");
+		Assert.Equal("Ball1", GameObject.Find("WhiteBall").GetComponent<shooting>().getFirstCollisionTargetName());
+		Shoot(host, 0.5f);
+
+		Assert.Null(Host.PopUpText());
+		Assert.Equal(0, PlayerPrefs.GetInt("stats_fauls"));
+		Assert.Equal("Player2Bar", ActiveBar());
+		Assert.Equal(Enums.GameflowMode.M_AIMING, GameState.Instance.getCurrentGameFlowMode());
+		Assert.True(Vector3.Distance(Game.getBallWithNumber(9).transform.position, new Vector3(0, 0, 7.5f)) > 0.1f);
+	}
+
+	// The 10' standard table is the 8' one scaled up (as the cube tables' 10' to their 8'), with its twelve pockets
+	// (the box's corners and the middles of its long edges).
+	[Fact]
+	public void TheStandardTenFootTableIsLarger()
+	{
+		Start(true, "click TableSettings", "swipe -200 0", "click TableOk");
+		Assert.Equal(18.75f, Game.TableWidth);
+		Assert.Equal(37.5f, Game.TableHeight);
+		Assert.Equal(12, Game.Pockets.Count);
+	}
+
+	// The aiming lines as the player set them: all three (Max), the cue's short line alone, none.
+	[Theory]
+	[InlineData(0, true, true)]
+	[InlineData(6, true, false)]
+	[InlineData(7, false, false)]
+	public void AimingLinesFollowTheAimingModeChosen(int taps, bool first, bool after)
+	{
+		List<string> lines = new List<string> { "click Player1Settings" };
+		for (int i = 0; i < taps; i++) lines.Add("click AimingMode");
+		lines.Add("click PlayerOk");
+		Start(true, lines.ToArray());
+		Assert.Equal(first, GameObject.Find("FirstLine").renderer.enabled);
+		Assert.Equal(after, GameObject.Find("WhiteLine").renderer.enabled);
+		Assert.Equal(after, GameObject.Find("TargetLine").renderer.enabled);
 	}
 
 	[Fact]

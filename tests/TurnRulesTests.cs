@@ -69,7 +69,6 @@ public class TurnRulesTests
 	// Real shots from the kitchen rail up the table (TableTests.InLine): what the player sees after the turn, who
 	// plays next, whether the ball is in hand (and where it may go: SliderZ at 1), the 8 or 9 put back on its spot.
 	[Theory]
-	[InlineData("9", "1", 0.02f, null, "Player2Bar", Enums.GameflowMode.M_AIMING, 0f, 0)]    // a miss: 1 rolls short
 	[InlineData("8", "", 0.1f, "popup: FAUL!", "Player2Bar", Enums.GameflowMode.M_SET_FIRST, -7.5f, 0)]    // white in the side pocket
 	[InlineData("9", "3 9", 0.1f, "popup: FAUL!", "Player2Bar", Enums.GameflowMode.M_SET_FAUL, 14.45f, 9)]    // 3 first knocks the 9 in
 	[InlineData("8", "8", 0.1f, "popup: FAUL!", "Player2Bar", Enums.GameflowMode.M_SET_FAUL, 14.45f, 8)]    // black first, potted

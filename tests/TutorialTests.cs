@@ -57,7 +57,9 @@ public class TutorialTests
 		Assert.Contains("TutorialStep: Step : 9 / 9", Labels());
 		BallScript ball3 = TestGame.Find<GameController>("GameController").getBallWithNumber(3);
 		Assert.False(ball3.Pocketed);    // on the table, the only one
-		Play(host, "swipe -779 216", "click Shoot", "wait 12");    // aimed past it into the side pocket (-7.5, 7.5, 0)
+		Play(host, "swipe -779 216");    // aimed past it into the side pocket (-7.5, 7.5, 0)
+		Assert.Equal("popup: Now try to pocket the ball", Host.PopUpText());    // shown while the shot runs
+		Play(host, "click Shoot", "wait 12");
 		Assert.True(ball3.Pocketed);
 		Assert.Equal("popup: Tutorial completed | Congratulations! You have completed the tutorial. Do you want to play now? "
 			+ "[PopUpCancel: Main menu] [PopUpOk: Play]", Host.PopUpText());

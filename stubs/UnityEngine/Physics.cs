@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: plain physics. Rigidbodies integrate velocity with Unity's drag each fixed step;
 // sphere and box colliders (boxes axis-aligned in world space) report OnCollisionEnter/Stay/Exit; two moving spheres
-// exchange their velocity components along the contact normal. Physics.SphereCast/Raycast test the colliders, and a
+// exchange their velocity components along the contact normal; a moving sphere inside a kinematic one is pushed out
+// along the line of centres (Unity's depenetration). Physics.SphereCast/Raycast test the colliders, and a
 // collider that already overlaps the cast at its start is a hit at distance 0. No gravity, friction or joints.
 // As in the game, a collider's rigidbody is on its own object, and only spheres (the balls) have rigidbodies.
 using System.Collections.Generic;
@@ -118,6 +119,7 @@ namespace UnityEngine
 			public int GetHashCode(Pair p) { return RuntimeHelpers.GetHashCode(p.a) * 31 + RuntimeHelpers.GetHashCode(p.b); }
 		}
 
+		const float SKIN = 0.001f;    // kept between separated spheres, so they no longer overlap
 		static List<Pair> contacts = new List<Pair>();
 		static HashSet<Pair> contactSet = new HashSet<Pair>(new PairComparer());
 
@@ -183,6 +185,7 @@ namespace UnityEngine
 					Bounce(p);
 					Send(p, "OnCollisionEnter", rel);
 				}
+				Separate(p);
 			}
 		}
 
@@ -207,6 +210,22 @@ namespace UnityEngine
 			if (va - vb >= 0f) return;
 			ra.velocity = ra.velocity + (vb - va) * n;
 			rb.velocity = rb.velocity + (va - vb) * n;
+		}
+
+		// A non-kinematic sphere overlapping a kinematic one moves out along the line of centres, until they touch.
+		static void Separate(Pair p)
+		{
+			SphereCollider sa = p.a as SphereCollider, sb = p.b as SphereCollider;
+			Rigidbody ra = p.a.rigidbody, rb = p.b.rigidbody;
+			if (sa == null || sb == null || ra == null || rb == null || ra.isKinematic == rb.isKinematic) return;
+			if (ra.isKinematic) { SphereCollider s = sa; sa = sb; sb = s; }
+			Vector3 ca, cb;
+			float rA, rB;
+			sa.GetSphere(out ca, out rA);
+			sb.GetSphere(out cb, out rB);
+			Vector3 n = Vector3.Normalize(ca - cb);
+			if (n == Vector3.zero) n = Vector3.up;
+			sa.transform.position = cb + n * (rA + rB + SKIN);
 		}
 
 		static void Send(Pair p, string message, Vector3 rel)
