@@ -91,15 +91,28 @@ public class Host
 	}
 
 	/// <summary>
-	/// A drag of (dx, dy) pixels. On this (desktop) platform BaseMoveController reads the mouse: button 0 held,
-	/// "Mouse X"/"Mouse Y" per frame (times 12 = the pixels a touch would have moved), from the middle of the screen.
-	/// Where a table carousel is shown (the menu's table settings) the drag also scrolls it, as NGUI's draggable
-	/// panel would.
+	/// A drag of (dx, dy) pixels from the middle of the screen. On a touch platform it is one finger (Began, Moved
+	/// each frame, Ended); on the desktop BaseMoveController reads the mouse: button 0 held, "Mouse X"/"Mouse Y" per
+	/// frame (times 12 = the pixels a touch would have moved). Where a table carousel is shown (the menu's table
+	/// settings) the drag also scrolls it, as NGUI's draggable panel would.
 	/// </summary>
 	public void Swipe(float dx, float dy)
 	{
 		const int frames = 10;
 		DragCarousels(dx);
+		if (TouchPlatform())
+		{
+			Vector3 start = new Vector3(Screen.width / 2f, Screen.height / 2f, 0f), step = new Vector3(dx, dy, 0f) / frames;
+			Input.SetTouches(new Touch(start, Vector3.zero, TouchPhase.Began, 1));
+			Engine.Frame();
+			for (int i = 1; i <= frames; i++)
+			{
+				Input.SetTouches(new Touch(start + step * i, step, TouchPhase.Moved, 1));
+				Engine.Frame();
+			}
+			Fingers(TouchPhase.Ended, start + step * frames);
+			return;
+		}
 		Input.SetMousePosition(new Vector3(Screen.width / 2f, Screen.height / 2f, 0f));
 		Input.SetAxis("Mouse X", 0f);
 		Input.SetAxis("Mouse Y", 0f);
@@ -114,12 +127,42 @@ public class Host
 		Engine.Run(ReactionSeconds);
 	}
 
-	/// <summary>Turns the mouse wheel for one frame (BaseMoveController zooms the camera: positive = in).</summary>
+	/// <summary>
+	/// Zooms the camera (positive = in): the mouse wheel for one frame, or on a touch platform two fingers that move
+	/// apart (in) or together (out) by wheel * 100 pixels in one frame.
+	/// </summary>
 	public void Zoom(float wheel)
 	{
+		if (TouchPlatform())
+		{
+			Vector3 middle = new Vector3(Screen.width / 2f, Screen.height / 2f, 0f), apart = new Vector3(100f, 0f, 0f), move = new Vector3(wheel * 50f, 0f, 0f);
+			Input.SetTouches(new Touch(middle - apart, Vector3.zero, TouchPhase.Began, 1), new Touch(middle + apart, Vector3.zero, TouchPhase.Began, 1));
+			Engine.Frame();
+			Input.SetTouches(new Touch(middle - apart - move, -move, TouchPhase.Moved, 1), new Touch(middle + apart + move, move, TouchPhase.Moved, 1));
+			Engine.Frame();
+			Fingers(TouchPhase.Ended, middle - apart - move, middle + apart + move);
+			return;
+		}
 		Input.SetAxis("Mouse ScrollWheel", wheel);
 		Engine.Frame();
 		Input.SetAxis("Mouse ScrollWheel", 0f);
+		Engine.Run(ReactionSeconds);
+	}
+
+	static bool TouchPlatform()
+	{
+		RuntimePlatform p = Application.platform;
+		return p == RuntimePlatform.Android || p == RuntimePlatform.IPhonePlayer || p == RuntimePlatform.WP8Player;
+	}
+
+	// The fingers at these points in the phase given for one frame, then lifted; the game reacts.
+	void Fingers(TouchPhase phase, params Vector3[] points)
+	{
+		Touch[] touches = new Touch[points.Length];
+		for (int i = 0; i < points.Length; i++) touches[i] = new Touch(points[i], Vector3.zero, phase, 1);
+		Input.SetTouches(touches);
+		Engine.Frame();
+		Input.SetTouches();
 		Engine.Run(ReactionSeconds);
 	}
 

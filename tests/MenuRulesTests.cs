@@ -45,8 +45,10 @@ public class MenuRulesTests
 	[InlineData("Brightness")]
 	public void MuteIcon_MutesAndGivesBackTheLastValue(string slider)
 	{
-		Host host = MenuTests.Play(TestGame.Boot(), "click Settings", "slide " + slider + "Slider 0.4", "click " + slider + "Off");
+		Host host = MenuTests.Play(TestGame.Boot(), "click Settings");
 		UISprite icon = TestGame.Find<UISprite>(slider + "Off");
+		Assert.Equal(0f, icon.alpha);    // a fresh start: up, not muted
+		MenuTests.Play(host, "slide " + slider + "Slider 0.4", "click " + slider + "Off");
 		Assert.Equal(0f, TestGame.Find<UISlider>(slider + "Slider").sliderValue);
 		Assert.Equal(1f, icon.alpha);
 		MenuTests.Play(host, "click " + slider + "Off");

@@ -92,6 +92,18 @@ public class TableTests
 		Assert.True(Vector3.Distance(White, Game.getBallWithNumber(5).transform.position) >= 1f);
 	}
 
+	// On a phone the camera follows one finger's drag and a two-finger pinch.
+	[Fact]
+	public void AimsByTouchOnAPhone()
+	{
+		Host host = TestGame.Boot();
+		Application.SetPlatform(RuntimePlatform.IPhonePlayer);
+		foreach (string line in new[] { "click Play", "click Start", "wait 1", "swipe 100 0", "zoom 1" }) host.Execute(line);
+		RotatingCamera view = TestGame.Find<RotatingCamera>("RotatingCamera");
+		Assert.True(view.transform.forward.x > 0.1f);
+		Assert.True(view.ActualDistance < 1f);
+	}
+
 	[Fact]
 	public void AimsWithSwipeArrowsZoomAndTheCameras()
 	{
@@ -217,6 +229,7 @@ public class TableTests
 	public void InGameSettingsPauseAndResumeSavesOrCancelRestores()
 	{
 		Host host = Start(true);
+		Assert.Equal(1f, TestGame.Find<AudioSource>("UserPreferences").volume);    // the music at its volume (first start: 1)
 		host.Execute("click SettingsButton");
 		Assert.True(GameState.Instance.GamePaused);
 		foreach (string line in new[] { "slide BrightnessSlider 0.2", "slide SoundSlider 0.3", "slide MusicSlider 0.4", "click TableTheme", "click BallTheme" })

@@ -1,9 +1,10 @@
-// Stands in for NGUI 2.x UISlider: a 0..1 value that reports its changes by message (no thumb or drawing).
+// Stands in for NGUI 2.x UISlider: a 0..1 value that reports it by message when it starts and when it changes (no
+// thumb or drawing).
 using UnityEngine;
 
 public class UISlider : MonoBehaviour
 {
-	/// <summary>Object told about value changes (the host wires one to every slider with a functionName).</summary>
+	/// <summary>Object told about the value (the host wires one to every slider with a functionName).</summary>
 	public GameObject eventReceiver;
 
 	/// <summary>Method called with the new float value when it changes; nothing is sent when null or empty.</summary>
@@ -18,11 +19,16 @@ public class UISlider : MonoBehaviour
 		set { Set(value); }
 	}
 
-	void Set (float input)
+	void Start ()
+	{
+		Set(mValue, true);
+	}
+
+	void Set (float input, bool force = false)
 	{
 		float val = Mathf.Clamp01(input);
 		if (val < 0.001f) val = 0f;
-		if (val == mValue) return;
+		if (val == mValue && !force) return;
 		mValue = val;
 
 		if (!string.IsNullOrEmpty(functionName)) eventReceiver.SendMessage(functionName, mValue);

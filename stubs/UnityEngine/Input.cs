@@ -1,7 +1,5 @@
-// Stand-in for the Unity engine: Input (keys, mouse, axes; the host feeds no touches, so there are none), Screen
-// (1024x768) and QualitySettings. Input is fed by the host between frames (Input.SetKey, SetMouseButton,
-// SetMousePosition, SetAxis).
-using System;
+// Stand-in for the Unity engine: Input (keys, mouse, axes, touches), Screen (1024x768) and QualitySettings. Input is
+// fed by the host between frames (Input.SetKey, SetMouseButton, SetMousePosition, SetAxis, SetTouches).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -15,6 +13,14 @@ namespace UnityEngine
 
 	public struct Touch
 	{
+		public Touch(Vector2 position, Vector2 deltaPosition, TouchPhase phase, int tapCount)
+		{
+			this.position = position;
+			this.deltaPosition = deltaPosition;
+			this.phase = phase;
+			this.tapCount = tapCount;
+		}
+
 		public Vector2 position { get; }
 		public Vector2 deltaPosition { get; }
 		public TouchPhase phase { get; }
@@ -39,12 +45,14 @@ namespace UnityEngine
 		static readonly HashSet<string> down = new HashSet<string>(), up = new HashSet<string>();
 		static readonly bool[] buttons = new bool[3];
 		static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
+		static Touch[] touches = new Touch[0];
 
 		internal static void Reset()
 		{
 			held.Clear(); heldLastFrame.Clear(); down.Clear(); up.Clear(); axes.Clear();
 			for (int i = 0; i < 3; i++) buttons[i] = false;
 			mousePosition = Vector3.zero;
+			touches = new Touch[0];
 		}
 
 		// At the start of every frame: what went down or up since the last one.
@@ -64,6 +72,8 @@ namespace UnityEngine
 		public static void SetMouseButton(int button, bool isHeld) { buttons[button] = isHeld; }
 		public static void SetMousePosition(Vector3 position) { mousePosition = position; }
 		public static void SetAxis(string axisName, float value) { axes[axisName] = value; }
+		// The fingers on the screen this frame (none: no arguments).
+		public static void SetTouches(params Touch[] current) { touches = current; }
 
 		public static bool GetKey(string name) { return held.Contains(name); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key.ToString().ToLowerInvariant()); }
@@ -74,8 +84,8 @@ namespace UnityEngine
 
 		public static float GetAxis(string axisName) { float v; return axes.TryGetValue(axisName, out v) ? v : 0f; }
 
-		public static int touchCount { get { return 0; } }
-		public static Touch GetTouch(int index) { throw new ArgumentOutOfRangeException("index", "there are no touches"); }
+		public static int touchCount { get { return touches.Length; } }
+		public static Touch GetTouch(int index) { return touches[index]; }
 
 		public static Gyroscope gyro { get; } = new Gyroscope();
 	}
