@@ -296,6 +296,8 @@ public static class Levels
 		cameras.CameraZ = side[2];
 		cameras.afterShotCamera = afterShot;
 		cameras.shootingScript = shot;
+		shot.mainCamera = rotating;
+		shot.gui = gui;
 		cameras.GUIContr = gui;
 		cameras.TC = turn;
 

@@ -7,8 +7,8 @@ public class BallHolders : MonoBehaviour
 {
 	public GameObject Player1Holder;
 	public GameObject Player2Holder;
-	public string ballSpritePrefix = "BALL ";
-	public float pocketedAlpha = 0.2f;
+	private static string BALL_SPRITE_PREFIX = "BALL ";
+	private static float POCKETED_ALPHA = 0.2f;
 
 	private bool initialized;
 	private Enums.Rules rules;
@@ -124,8 +124,8 @@ public class BallHolders : MonoBehaviour
 			}
 			if (i < shown.Count)
 			{
-				sprite.spriteName = ballSpritePrefix + shown[i].Number;
-				sprite.alpha = shown[i].Pocketed ? pocketedAlpha : 1f;
+				sprite.spriteName = BALL_SPRITE_PREFIX + shown[i].Number;
+				sprite.alpha = shown[i].Pocketed ? POCKETED_ALPHA : 1f;
 			}
 			else
 			{

@@ -26,7 +26,7 @@ public class BallScript : MonoBehaviour
 	private int number;
 	private Texture ballTexture;
 
-	protected void Awake()
+	private void Awake()
 	{
 		_transform = transform;
 		previousPosition = _transform.position;
@@ -49,7 +49,7 @@ public class BallScript : MonoBehaviour
 			color = renderer.material.color;
 	}
 
-	protected void FixedUpdate()
+	private void FixedUpdate()
 	{
 		if (rigidbody == null)
 			return;

@@ -5,7 +5,7 @@ using UnityEngine;
 // a schowany nie przyjmuje klikniec (collider wylaczony).
 public class GUIAnimation : MonoBehaviour
 {
-	public float duration = 0.3f;
+	private static float DURATION = 0.3f;
 	// Przesuniecie schowanego elementu wzgledem pozycji pokazania; zero = poza ekran, w strone najblizszej krawedzi.
 	public Vector3 hideOffset = Vector3.zero;
 
@@ -83,7 +83,7 @@ public class GUIAnimation : MonoBehaviour
 		}
 
 		float now = Time.realtimeSinceStartup;
-		float step = duration > 0f ? (now - lastTime) / duration : 1f;
+		float step = (now - lastTime) / DURATION;
 		lastTime = now;
 		if (show)
 		{

@@ -727,7 +727,7 @@ public class GameController : MonoBehaviour {
   // Zresetuj obecne ustawienia do domyślnych
   public void restoreDefaultsSettings() {
     woodenBars.setBrightness(defaultBrightness);
-    GUIContr.GameGUIControll.setBrightness(defaultBrightness); // the slider too, as setSound/setMusic below
+    GUIContr.GameGUIControll.setBrightness(defaultBrightness);
     GUIContr.setSound(defaultSound);
     GUIContr.setMusic(defaultMusic);
 

@@ -7,8 +7,10 @@ using UnityEngine;
  */
 public class shooting : MonoBehaviour
 {
-	public BallScript ballScript;       // white ball's script (default: the one on this object)
-	public GameObject whiteBallGhost;   // default: GameObject.Find("WhiteBallGhost")
+	public BallScript ballScript;       // white ball's script
+	public GameObject whiteBallGhost;
+	public RotatingCamera mainCamera;
+	public PlayGUI gui;
 	// optional aiming line objects (blank art): renderer toggled, placed at the middle, local z scaled to length
 	public GameObject firstLine;        // white -> impact
 	public GameObject whiteLine;        // white after the impact
@@ -19,8 +21,6 @@ public class shooting : MonoBehaviour
 	private static float SHORT_LINE = 2.0f;
 	private static float MAX_DISTANCE = 1000.0f;
 
-	private RotatingCamera mainCamera;
-	private PlayGUI gui;
 	private PhysicsHelper physic;
 
 	private Enums.GameflowMode mode = Enums.GameflowMode.M_SET_FIRST;
@@ -29,7 +29,6 @@ public class shooting : MonoBehaviour
 	private bool firstLineVisible = true;
 	private bool ballSetting;
 	private bool shotTaken;
-	private float lastPower;
 
 	// result of the last prediction
 	private Vector3 direction;
@@ -45,41 +44,13 @@ public class shooting : MonoBehaviour
 	private void Awake()
 	{
 		physic = new PhysicsHelper();
-		resolve();
-	}
-
-	private bool resolve()
-	{
-		if (physic == null)
-			physic = new PhysicsHelper();
-		if (ballScript == null)
-			ballScript = GetComponent<BallScript>();
-		if (whiteBallGhost == null)
-			whiteBallGhost = GameObject.Find("WhiteBallGhost");
-		if (mainCamera == null || gui == null)
-		{
-			GameObject cc = GameObject.Find("CameraController");
-			CameraController controller = cc != null ? cc.GetComponent<CameraController>() : null;
-			if (controller != null)
-			{
-				mainCamera = controller.mainCameraScript;
-				gui = controller.GUIContr;
-			}
-			if (mainCamera == null)
-			{
-				GameObject rc = GameObject.Find("RotatingCamera");
-				if (rc != null)
-					mainCamera = rc.GetComponent<RotatingCamera>();
-			}
-		}
-		return mainCamera != null;
 	}
 
 	// the prediction of a shot already taken stays until performStop (WhiteBallScript still uses it)
 	public void updateAiming()
 	{
-		if (!shotTaken && resolve())
-			aim(gui != null ? gui.getPower() : lastPower);
+		if (!shotTaken)
+			aim(gui.getPower());
 	}
 
 	// First ball on the shot line (sphere cast, the white's and the ghost's colliders off), its impact speed after
@@ -190,9 +161,6 @@ public class shooting : MonoBehaviour
 		Rigidbody body = rigidbody;
 		if (shotTaken || ballSetting || power <= 0.0f || body == null || body.isKinematic)
 			return false;
-		if (!resolve())
-			return false;
-		lastPower = power;
 		aim(power);
 		firstCollision = target != null && impactSpeed > 0.0f;
 		body.velocity = direction * power / 100.0f;
@@ -210,7 +178,6 @@ public class shooting : MonoBehaviour
 
 	public void switchMode(Enums.GameflowMode newMode)
 	{
-		resolve();
 		mode = newMode;
 		ballSetting = newMode == Enums.GameflowMode.M_SET_FIRST || newMode == Enums.GameflowMode.M_SET_FAUL;
 		if (newMode != Enums.GameflowMode.M_MOVING)

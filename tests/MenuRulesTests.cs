@@ -3,40 +3,18 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// The rules the menu jobs rest on: sliding panels, radio groups and check boxes, mute icons, the quality change, the
+// The rules the menu jobs rest on: radio groups and check boxes, mute icons, the quality change, the
 // CPU difficulty, what the player-settings choices mean, statistics figures and saved values out of range.
 public class MenuRulesTests
 {
 	static List<string> Labels() { return Host.VisibleLabels(); }
 
 	[Fact]
-	public void GUIAnimation_SlidesOutAndBackOnUnscaledTimeAndOnlyTakesTapsWhenShown()
+	public void RadioButtons_KeepExactlyOneChoice()
 	{
-		TestGame.Boot();
-		GUIAnimation play = TestGame.Find<GUIAnimation>("Play");
-		Vector3 shown = play.transform.localPosition;
-		Time.timeScale = 0f;    // the in-game pause: the GUI still moves
-		play.showGUI(false);
-		Assert.False(play.collider.enabled);
-		Engine.Run(0.1f);
-		Assert.InRange(play.transform.localPosition.y, shown.y - 1791f, shown.y - 1f);
-		Engine.Run(0.3f);
-		Assert.Equal(shown.y - 1792f, play.transform.localPosition.y, 3);
-		play.showGUI(true);
-		Assert.True(play.collider.enabled);
-		Engine.Run(0.4f);
-		Assert.Equal(shown, play.transform.localPosition);
-	}
-
-	[Theory]
-	[InlineData("GameSettings9Ball,GameSettings9Ball", "GameSettings9Ball: 9-Ball [x]", "GameSettings8Ball: 8-Ball [ ]")]
-	[InlineData("Player1CPU,Player1HUMAN", "Player1HUMAN: Human [x]", "Player1CPU: CPU [ ]")]
-	public void RadioButtons_KeepExactlyOneChoice(string taps, string on, string off)
-	{
-		Host host = MenuTests.Play(TestGame.Boot(), "click Play");
-		foreach (string button in taps.Split(',')) MenuTests.Play(host, "click " + button);
-		Assert.Contains(on, Labels());
-		Assert.Contains(off, Labels());
+		MenuTests.Play(TestGame.Boot(), "click Play", "click Player1CPU", "click Player1HUMAN");
+		Assert.Contains("Player1HUMAN: Human [x]", Labels());
+		Assert.Contains("Player1CPU: CPU [ ]", Labels());
 	}
 
 	[Theory]

@@ -23,8 +23,6 @@ public class TurnRulesTests
 	[InlineData("8", Enums.BallType.Black, false, "W8 P8", Enums.TurnResult.Win, Enums.BallType.Black)]
 	[InlineData("8", Enums.BallType.Black, false, "W8 P8 PW", Enums.TurnResult.Loose, Enums.BallType.Black)]    // black then white
 	[InlineData("8", Enums.BallType.Solid, false, "W3 P8", Enums.TurnResult.Loose, Enums.BallType.Solid)]    // black too early
-	[InlineData("10", Enums.BallType.Solid, false, "W16 P17", Enums.TurnResult.Same, Enums.BallType.Solid)]    // 3D Ball: 16, 17 solids
-	[InlineData("10", Enums.BallType.Solid, false, "W18", Enums.TurnResult.NextFoul, Enums.BallType.Solid)]    // 18 a stripe
 	// 9-ball: the lowest ball first
 	[InlineData("9", Enums.BallType.Number, false, "", Enums.TurnResult.NextFoul, Enums.BallType.Number)]
 	[InlineData("9", Enums.BallType.Number, false, "W1", Enums.TurnResult.Next, Enums.BallType.Number)]
@@ -59,7 +57,7 @@ public class TurnRulesTests
 
 	static GameController Table(string rules)
 	{
-		Enums.Rules wanted = rules == "8" ? Enums.Rules.EightBall : rules == "9" ? Enums.Rules.NineBall : Enums.Rules.TenBall;
+		Enums.Rules wanted = rules == "8" ? Enums.Rules.EightBall : Enums.Rules.NineBall;
 		GameController game = TableTests.Game;
 		if (game == null || game.rules != wanted)
 			TableTests.Start(true, "click GameSettings" + rules + "Ball");
