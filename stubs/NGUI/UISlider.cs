@@ -7,7 +7,7 @@ public class UISlider : MonoBehaviour
 	/// <summary>Object told about the value (the host wires one to every slider with a functionName).</summary>
 	public GameObject eventReceiver;
 
-	/// <summary>Method called with the new float value when it changes; nothing is sent when null or empty.</summary>
+	/// <summary>Method called with the float value; nothing is sent when null or empty.</summary>
 	public string functionName;
 
 	float mValue = 1f;
