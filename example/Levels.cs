@@ -223,20 +223,20 @@ public static class Levels
 		white.tag = "biala";
 		white.layer = 11;    // the layer its own casts (WhiteBallScript, AIController: ~(1<<11)) leave out
 		white.AddComponent<SphereCollider>().radius = 0.5f;
-		white.AddComponent<Renderer>();
+		white.AddComponent<MeshRenderer>();
 		white.AddComponent<Rigidbody>();
 		WhiteBallScript whiteScript = white.AddComponent<WhiteBallScript>();
 		shooting shot = white.AddComponent<shooting>();
 		whiteScript.shootingScript = shot;
 		shot.ballScript = whiteScript;
 		GameObject ghost = Make("WhiteBallGhost");    // the aiming ghost: drawn only, no collider
-		ghost.AddComponent<Renderer>();
+		ghost.AddComponent<MeshRenderer>();
 		ghost.AddComponent<BallScript>();
 		shot.whiteBallGhost = ghost;
 		shot.firstLine = Make("FirstLine");    // the aiming lines: drawn only, placed by shooting
 		shot.whiteLine = Make("WhiteLine");
 		shot.targetLine = Make("TargetLine");
-		foreach (GameObject line in new GameObject[] { shot.firstLine, shot.whiteLine, shot.targetLine }) line.AddComponent<Renderer>();
+		foreach (GameObject line in new GameObject[] { shot.firstLine, shot.whiteLine, shot.targetLine }) line.AddComponent<MeshRenderer>();
 		Make("afterShotBallTarget");
 
 		GameObject bars = Make("WoodenBars");
@@ -364,8 +364,8 @@ public static class Levels
 		panel.Player1BallType = Part(panel, "Player1BallType");
 		panel.Player2BallType = Part(panel, "Player2BallType");
 		panel.BallTarget = Part(panel, "BallTarget");
-		Make("Ball", panel.BallTarget).AddComponent<Renderer>();
-		panel.BallTarget.AddComponent<Renderer>();
+		Make("Ball", panel.BallTarget).AddComponent<MeshRenderer>();
+		panel.BallTarget.AddComponent<MeshRenderer>();
 		panel.FaulSign = Part(panel, "FaulSign");
 		panel.FaulSign.GetComponent<UISprite>().alpha = 0;
 		panel.BallHolders = Part(panel, "BallHolders");
@@ -492,7 +492,7 @@ public static class Levels
 		ray.plane1 = Make("Plane1", ray.gameObject);
 		ray.plane2 = Make("Plane2", ray.gameObject);
 		ray.cylinder = Make("Cylinder", ray.gameObject);
-		foreach (GameObject go in new GameObject[] { ray.plane1, ray.plane2, ray.cylinder }) go.AddComponent<Renderer>().enabled = false;
+		foreach (GameObject go in new GameObject[] { ray.plane1, ray.plane2, ray.cylinder }) go.AddComponent<MeshRenderer>().enabled = false;
 		return ray.gameObject;
 	}
 

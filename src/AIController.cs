@@ -124,7 +124,7 @@ public class AIController : MonoBehaviour {
 		
 		if(considerResult){
 			threshold = threshold * Mathf.Pow(0.88f, (float)lead);
-			powerS = powerS * Mathf.Floor(Mathf.Pow(0.9f, (float)lead));
+			powerS = powerS * Mathf.Pow(0.9f, (float)lead);
 			jump = jump * Mathf.Pow(1.05f, (float)lead);
 			
 		}
@@ -152,7 +152,7 @@ public class AIController : MonoBehaviour {
 			}
 		}
 	
-		lastModeSetting = true;
+		lastModeSetting = false;
 	}
 	
 	public void setShot(float maxPower, float radius, float a, float threshold,
@@ -210,7 +210,7 @@ public class AIController : MonoBehaviour {
 		if(higherBound > maxPower)
 			higherBound = maxPower;
 		
-		if(lowerBound - shotPower < shotPower + epsilon){
+		if(lowerBound < shotPower + epsilon){
 			lowerBound = shotPower + epsilon;
 		}
 		
@@ -447,7 +447,6 @@ public class AIController : MonoBehaviour {
 	{
 		float x, y, z;
 		Vector3 newPosition = Vector3.zero;
-		RaycastHit hit;
 		bool positionIntersects = true;
 		
 		for(int i = 0; i < maxIterations; i++){
@@ -458,7 +457,7 @@ public class AIController : MonoBehaviour {
 				z = -GC.TableHeight / 2 + 2 * radius + (GC.TableHeight - 4 * radius) * urand.Value();
 				
 				newPosition = new Vector3(x, y, z);
-				if(Physics.SphereCast(newPosition, radius * 1.05f, Vector3.zero, out hit, 0.0f) == false){
+				if(Physics.CheckSphere(newPosition, radius * 1.05f) == false){
 					positionIntersects = false;
 				}
 			}

@@ -213,7 +213,7 @@ public class BaseMoveController : MonoBehaviour {
 							// Make sure that it is not in restricted area and that the count of touches is only 1, otherwise moving will be recognized as a huge tap
 							if(isWithinArea) {
 								
-								CameraControlScript.processSwipe(curTouch.deltaPosition.x, curTouch.deltaPosition.y, touchPosition);
+								CameraControlScript.processTap(curTouch.deltaPosition.x, curTouch.deltaPosition.y, touchPosition);
 								
 								
 							}
@@ -391,7 +391,7 @@ public class BaseMoveController : MonoBehaviour {
 									CameraControlScript.processSwipe(moveX * 12, moveY * 12, touchPosition);
 								}
 								if (TutorialState.Instance.Step == 1 || (TutorialState.Instance.Step == 6 &&  TutorialState.Instance.GetSemistep(0))) {
-									TutorialState.Instance.addMovesInStep(moveX * 10 + moveY * 10);
+									TutorialState.Instance.addMovesInStep(Mathf.Abs(moveX) * 10 + Mathf.Abs(moveY) * 10);
 								}
 							}
 						}

@@ -478,7 +478,7 @@ public class CameraController : MonoBehaviour {
 				CameraY.makeMain(true);
 				activeCamera = CameraY;			
 			
-				if(!activePlayer.PlayerData.CameraXEnabled){
+				if(!activePlayer.PlayerData.CameraYEnabled){
 					switchCameras(); //if the camera y is disabled, swap immediately
 				}
 				else{
@@ -505,7 +505,7 @@ public class CameraController : MonoBehaviour {
 				CameraX.makeMain(true);
 				CameraY.makeMain(false);	
 				activeCamera = CameraX;				
-				if(!activePlayer.PlayerData.CameraZEnabled){
+				if(!activePlayer.PlayerData.CameraXEnabled){
 					switchCameras(); //if the camera x is disabled, swap immediately
 				}
 				else{
@@ -532,8 +532,8 @@ public class CameraController : MonoBehaviour {
 				CameraZ.makeMain(true);
 				CameraX.makeMain(false);
 				activeCamera = CameraZ;				
-				if(!activePlayer.PlayerData.CameraYEnabled){
-					switchCameras(); //if the camera x is disabled, swap immediately
+				if(!activePlayer.PlayerData.CameraZEnabled){
+					switchCameras(); //if the camera z is disabled, swap immediately
 				}
 				else{
 					GUIContr.setRotatingCameraIcon(3);

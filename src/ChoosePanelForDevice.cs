@@ -102,15 +102,19 @@ public class ChoosePanelForDevice : MonoBehaviour {
         {
             return Popup_Ipad.GetComponent<PopUp>();
         }
-        else if(ratio <= 1.5)				//960x640 = 1.5
+        else if(ratio <= 1.59)				//960x640 = 1.5
         {
             return Popup_IPhone.GetComponent<PopUp>();
         }
-		else if(ratio <= 1.68)				//1136x768 = 1.48(?), 1024x625 = 1.638 - small tablets
+		else if(ratio <= 1.64)				//1136x768 = 1.48(?), 1024x625 = 1.638 - small tablets
+		{
+			return Popup_TabletSmall.GetComponent<PopUp>();
+		}
+		else if(ratio <= 1.695)
 		{
 			return Popup_Other.GetComponent<PopUp>();
 		}
-		else if(ratio <= 1.71)
+		else if(ratio <= 1.758)				//1280x728 = 1.758	- tablets
 		{
 			return Popup_Tablet.GetComponent<PopUp>();
 		}

@@ -192,7 +192,7 @@ public class GameController : MonoBehaviour {
   public int getUnpocketedCount() {
     int total = 0;
     foreach (BallScript ball in balls) {
-      if (!ball)
+      if (!ball.Pocketed)
         total += 1; 
     }
     return total;
@@ -779,8 +779,12 @@ public class GameController : MonoBehaviour {
   }
   
   public string switchBallThemeTexture() {
-    if (LITE)
+    if (LITE) {
+      currentBallTheme++;
+      if (currentBallTheme >= 1)
+        currentBallTheme = 0;
       return ballThemes[currentBallTheme];
+    }
     
     currentBallTheme++;
     if (currentBallTheme >= ballThemes.Length)

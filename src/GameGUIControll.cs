@@ -51,7 +51,7 @@ public class GameGUIControll : MonoBehaviour
     {
         this.gamePanel.enabled = true;
         this.ballSetPanel.enabled = true;
-        this.reSetBallPanel.enabled = true;
+        this.ballReSetPanel.enabled = true;
         this.gameSettings.enabled = true;
     }
 

@@ -372,6 +372,7 @@ public class MenuGUIController : MonoBehaviour {
 	
 	public IEnumerator tableSettingsOk(){
 		if(LITE){
+			currentPanel = GAME_SETTINGS;
 			if(tableSettings.isAnythingLocked()){
 				buyFullPanel.setText("These changes are not available in free version. Would You like to purchase full version?");
 				whereIShowBuyFull = gameSettings;
@@ -412,6 +413,7 @@ public class MenuGUIController : MonoBehaviour {
 		playerSettings.showGUI(false);
 		popup.hidePopUp();
 		if(LITE){
+			currentPanel = GAME_SETTINGS;
 			if(playerSettings.isAnythingLocked()){
 				buyFullPanel.setText("These changes are not available in free version. Would You like to purchase full version?");
 				whereIShowBuyFull = gameSettings;

@@ -59,8 +59,7 @@ public class ObjectInitializer : MonoBehaviour
 		else
 		{
 			PlayerCPU cpu = playerObject.AddComponent<PlayerCPU>();
-			// considerResult off: AIController floors powerS to 0 whenever the CPU leads (Exponential(0))
-			cpu.createAIParamsForDifficulty(settings.getDifficulty(), false);
+			cpu.createAIParamsForDifficulty(settings.getDifficulty(), true);
 			player = cpu;
 		}
 		
@@ -146,7 +145,7 @@ public class ObjectInitializer : MonoBehaviour
 		GameObject wall = createPart(name, "wall", table, axis * side * (Vector3.Dot(axis, half) + WALL_THICKNESS / 2));
 		wall.AddComponent<BoxCollider>().size = outer - Vector3.Scale(axis, outer) + axis * WALL_THICKNESS;
 		wall.AddComponent<WallScript>();
-		themedParts.Add(wall.AddComponent<Renderer>());
+		themedParts.Add(wall.AddComponent<MeshRenderer>());
 	}
 	
 	// slot: the pocket's corner/edge/face of the box as -1/0/1 per axis
@@ -191,7 +190,7 @@ public class ObjectInitializer : MonoBehaviour
 		pocket.PerfectDirection = slot.normalized;
 		pocket.Type = type;
 		pocket.Size = size;
-		pocket.TargetPosition = position - slot * (r + r * size / chord);
+		pocket.TargetPosition = position - slot.normalized * (r + r * size / chord);
 		pocket.MaxAngle = 90.0f - Mathf.Acos(chord / 2.0f / size) * Mathf.Rad2Deg;
 		pocket.CameraPosition = position - slot.normalized * POCKET_CAMERA_DISTANCE;
 	}
@@ -200,7 +199,7 @@ public class ObjectInitializer : MonoBehaviour
 	private GameObject createJaw(GameObject pocketObject, string name)
 	{
 		GameObject jaw = createPart(name, "Untagged", pocketObject, pocketObject.transform.position);
-		themedParts.Add(jaw.AddComponent<Renderer>());
+		themedParts.Add(jaw.AddComponent<MeshRenderer>());
 		return jaw;
 	}
 	
@@ -324,7 +323,7 @@ public class ObjectInitializer : MonoBehaviour
 		ball.transform.position = position;
 		ball.AddComponent<SphereCollider>().radius = BALL_RADIUS;
 		ball.AddComponent<Rigidbody>();
-		ball.AddComponent<Renderer>().material.color = number == 8 ? Color.black : BALL_COLORS[(number > 8 ? number - 9 : number - 1) % 7];
+		ball.AddComponent<MeshRenderer>().material.color = number == 8 ? Color.black : BALL_COLORS[(number > 8 ? number - 9 : number - 1) % 7];
 		
 		BallScript ballScript = ball.AddComponent<BallScript>();
 		ballScript.Number = number;

@@ -325,7 +325,7 @@ public class PanelTableSettings : MonoBehaviour,PanelGUIInterface
 		currentSize++;
 		if(currentSize >= COLUMNS)
 		{
-			currentSize = 1;
+			currentSize = 0;
 		}
 		themeTexture.mainTexture = textures[currentTheme][currentSize];
 		

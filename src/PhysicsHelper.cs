@@ -90,10 +90,10 @@ public class PhysicsHelper
   {
     if (realAcceleration < 0.0f)
       realAcceleration = -realAcceleration;
-    float timeToStop = -velocityOnStart / realAcceleration;
+    float timeToStop = velocityOnStart / realAcceleration;
     if (time < timeToStop && time > 0)
     {
-      return (realAcceleration * time * time) / 2.0f;
+      return velocityOnStart * time - (realAcceleration * time * time) / 2.0f;
     }
     return (realAcceleration * timeToStop * timeToStop) / 2.0f;
   }

@@ -538,7 +538,7 @@ public class PlayGUI : MonoBehaviour
     public void setPower(float newPower)
     {
         vSliderValue = newPower;
-        gameGUIControll.setSliderValue(newPower / vSliderMaxValue);
+        gameGUIControll.setSliderValue((newPower - vSliderMinValue) / (vSliderMaxValue - vSliderMinValue));
     }
 
     public void setPointerVisibility(bool isVisible){
@@ -722,7 +722,7 @@ public class PlayGUI : MonoBehaviour
     }
 
     public void changePower() {
-        vSliderValue = vSliderMinValue + (gameGUIControll.getSliderValue() * (vSliderMaxValue - 200));
+        vSliderValue = vSliderMinValue + (gameGUIControll.getSliderValue() * (vSliderMaxValue - vSliderMinValue));
 
         if ( GameState . Instance . GameRules == Enums . Rules . Tutorial && TutorialState . Instance . Step == 5 ) {
 

@@ -159,6 +159,18 @@ public class PlayerStats
 		won_9ball = stats.won_9ball;
 		won_10ball = stats.won_10ball;
 		
+		games_CPU_8ball = stats.games_CPU_8ball;
+		games_CPU_9ball = stats.games_CPU_9ball;
+		games_CPU_10ball = stats.games_CPU_10ball;
+		
+		won_CPU_8ball = stats.won_CPU_8ball;
+		won_CPU_9ball = stats.won_CPU_9ball;
+		won_CPU_10ball = stats.won_CPU_10ball;
+		
+		started_8ball = stats.started_8ball;
+		started_9ball = stats.started_9ball;
+		started_10ball = stats.started_10ball;
+		
 		accuracy = stats.accuracy;
 		ballsPocketed = stats.ballsPocketed;
 		ballHits = stats.ballHits;
@@ -205,6 +217,8 @@ public class PlayerStats
 		// Accuracy
 		ballHits      = PlayerPrefs.GetInt("stats_ballHits");
 		ballsPocketed = PlayerPrefs.GetInt("stats_ballsPocketed");
+		if (ballHits > 0)
+			accuracy = (float)ballsPocketed/(float)ballHits;
 		
 		// Fauls
 		fauls = PlayerPrefs.GetInt("stats_fauls");

@@ -22,6 +22,7 @@ public class Pocket : MonoBehaviour
 		this.targetPosition = targetPos;
 		
 		this.perfectDirection = dir;
+		this.type = type;
 		
 		this.size = size;
 		this.maxAngle = angle;

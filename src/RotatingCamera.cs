@@ -347,7 +347,7 @@ public class RotatingCamera : BaseCamera {
 		float rangeY = tableWidth - 2*radiusMark;
 		float rangeZ = tableHeight - 2*radiusMark;
 		
-		if(isFirstSetting) {
+		if(isFirstSetting && GameState.Instance.GameRules != Enums.Rules.Tutorial) {
 			rangeZ = TableHeight / 4 - radiusMark;
 		}
 		
@@ -573,14 +573,11 @@ public class RotatingCamera : BaseCamera {
 			target.position = target.position + randomDirection;
 		}
 		//just to be sure, that ball will spawn inside the table
-		if(isInsideTheTable(target.position)) {
-			return;
+		if(!isInsideTheTable(target.position)) {
+			/////////////for random position
+			Vector3 newPosition = new Vector3(0, 0, -TableHeight/4);
+			target.position = newPosition + randomDirection;
 		}
-		/////////////for random position
-		
-		
-		Vector3 newPosition = new Vector3(0, 0, -TableHeight/4);
-		target.position = newPosition + randomDirection;
 		target.GetComponent<WhiteBallScript>().Pocketed = false;
 		target.collider.enabled = true; // PocketCollisionScript turned it off when the white was potted
 		

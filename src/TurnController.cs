@@ -211,7 +211,7 @@ public class TurnController : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (Input.GetKey("p"))
+        if (Input.GetKeyDown("p"))
         {
             if (Time.timeScale == 0)
             {

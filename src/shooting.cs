@@ -77,7 +77,7 @@ public class shooting : MonoBehaviour
 		if (own != null) own.enabled = ownEnabled;
 		if (ghost != null) ghost.enabled = ghostEnabled;
 
-		float distance = found ? hit.distance : physic.getDistanceFromVelocity(v0, DECELERATION, 1.0f);
+		float distance = found ? hit.distance : physic.getDistanceFromVelocity(v0, DECELERATION, v0 / DECELERATION);
 		impactPosition = start + direction * distance;
 		if (found && hit.collider.gameObject.tag == "bila")
 		{
@@ -136,7 +136,7 @@ public class shooting : MonoBehaviour
 	// distance the ball rolls with this velocity (short modes: at most SHORT_LINE)
 	private float lineLength(Vector3 velocity, bool full)
 	{
-		float rolled = physic.getDistanceFromVelocity(velocity.magnitude, DECELERATION, 1.0f);
+		float rolled = physic.getDistanceFromVelocity(velocity.magnitude, DECELERATION, velocity.magnitude / DECELERATION);
 		return full ? rolled : Mathf.Min(rolled, SHORT_LINE);
 	}
 

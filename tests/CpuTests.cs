@@ -35,14 +35,21 @@ public class CpuTests
 	}
 
 	// A human fouls (shoots into nothing); the CPU then has the ball in hand and, with no input, places the white and
-	// shoots at ball 1: on the break (M_SET_FIRST) in the kitchen, later (M_SET_FAUL) where AIController found a shot.
+	// shoots at the ball on: on the break (M_SET_FIRST) in the kitchen, later (M_SET_FAUL) where AIController found a
+	// shot; in 8-ball on the black, 7 balls ahead of the player (its lead scales its aiming error, not to infinity).
 	[Theory]
-	[InlineData(true)]
-	[InlineData(false)]
-	public void CpuPlacesTheWhiteAfterAFoulAndShootsAtTheBallOn(bool onTheBreak)
+	[InlineData(true, 1)]
+	[InlineData(false, 1)]
+	[InlineData(false, 8)]
+	public void CpuPlacesTheWhiteAfterAFoulAndShootsAtTheBallOn(bool onTheBreak, int ballOn)
 	{
-		TurnController turn = Table("click Player2CPU");
+		TurnController turn = Table("click Player2CPU", ballOn == 8 ? "click GameSettings8Ball" : "");
 		GameState.Instance.IsFirstMove = onTheBreak;
+		if (ballOn == 8)
+		{
+			turn.GameContr.getPlayerAtIndex(0).PlayerData.BallType = Enums.BallType.Solid;
+			turn.GameContr.getPlayerAtIndex(1).PlayerData.BallType = Enums.BallType.Black;
+		}
 		Host host = new Host();
 		host.Execute("swipe 1500 0");
 		host.Execute("slide PowerSlider 0.3");
@@ -54,17 +61,18 @@ public class CpuTests
 		Assert.True(RunUntil(() => turn.BallsMoving, 10));
 		Vector3 white = turn.whiteBall.transform.position;
 		Assert.True((white - lying).magnitude > 1);
-		Vector3 toBall1 = turn.GameContr.getBallWithNumber(1).transform.position - white;
-		Assert.True(Vector3.Angle(toBall1, turn.whiteBall.rigidbody.velocity) < 5);
+		Vector3 toBallOn = turn.GameContr.getBallWithNumber(ballOn).transform.position - white;
+		Assert.True(Vector3.Angle(toBallOn, turn.whiteBall.rigidbody.velocity) < 5);
 	}
 
-	// 9-ball from the menu with the given player choices; returns once the table's first turn has begun.
+	// 9-ball (unless the taps choose other rules) from the menu with the given player choices; returns once the
+	// table's first turn has begun.
 	static TurnController Table(params string[] players)
 	{
 		Host host = TestGame.Boot();
 		host.Execute("click Play");
-		foreach (string line in players) host.Execute(line);
 		host.Execute("click GameSettings9Ball");
+		foreach (string line in players) host.Execute(line);
 		host.Execute("click Start");
 		return TestGame.Find<TurnController>("TurnController");
 	}

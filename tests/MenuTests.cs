@@ -120,7 +120,7 @@ public class MenuTests
 		Host host = Play(TestGame.Boot(prefs), "click Play", "click TableSettings", "swipe -400 0", "click TableTheme",
 			"click TableTheme", "click BallTheme", "click PocketSize", "click TableOk",
 			"click TableSettings", "swipe 400 0", "click BallTheme", "click TableCancel", "click TableSettings");
-		string[] saved = { "TableName: Cubic   Corner   8'", "TableTheme: Green", "PocketSize: Medium", "BallTheme: Damaged" };
+		string[] saved = { "TableName: Cubic   Corner   8'", "TableTheme: Green", "PocketSize: Small", "BallTheme: Damaged" };
 		foreach (string label in saved) Assert.Contains(label, Labels());
 		Play(TestGame.Boot(prefs), "click Play", "click TableSettings");
 		foreach (string label in saved) Assert.Contains(label, Labels());

@@ -61,6 +61,8 @@ public class TableTests
 		PlayerCPU cpu = Game.getPlayerAtIndex(1) as PlayerCPU;
 		Assert.Equal(Enums.Difficulty.normal, cpu.DifficultyAI);
 		Assert.Equal(1, PlayerPrefs.GetInt("stats_started_10ball"));
+		// every pocket's aim point as far in front of its mouth, on a corner and an edge as on a face
+		Assert.Single(Game.Pockets.Select(p => System.Math.Round(Vector3.Distance(p.MyPosition, p.TargetPosition), 3)).Distinct());
 	}
 
 	[Fact]
@@ -102,6 +104,18 @@ public class TableTests
 		RotatingCamera view = TestGame.Find<RotatingCamera>("RotatingCamera");
 		Assert.True(view.transform.forward.x > 0.1f);
 		Assert.True(view.ActualDistance < 1f);
+
+		// the ball in hand, on the top view: a tap there turns the aim towards it
+		host.Execute("click SwitchCamera");
+		host.Execute("click ReSetBall");
+		Vector3 aim = view.transform.forward;
+		foreach (TouchPhase phase in new[] { TouchPhase.Began, TouchPhase.Ended })
+		{
+			Input.SetTouches(new Touch(new Vector2(200, 600), Vector2.zero, phase, 1));
+			Engine.Frame();
+		}
+		Input.SetTouches();
+		Assert.True(Vector3.Angle(aim, view.transform.forward) > 10);
 	}
 
 	[Fact]
@@ -189,6 +203,8 @@ public class TableTests
 		Host host = Start(true);
 		InLine(host);
 		Game.getBallWithNumber(3).transform.position = new Vector3(6.95f, 6.95f, -2.5f);
+		Game.GUIContr.setPower(2600f);    // as the CPU sets it: the bar at 0.5, read back as the same power
+		Assert.Equal(2600f, Game.GUIContr.getPower(), 1);
 		host.Execute("slide PowerSlider 0.1");    // 200 + 0.1 * 4800 = 680: 6.8 a second
 		host.Execute("click Shoot");
 		host.Execute("wait 0.8");    // the after-shot camera's tween (1 s), then the white rolls
@@ -257,6 +273,35 @@ public class TableTests
 		host.Execute("click MainMenu");
 		Assert.Equal("scene2", Application.loadedLevelName);
 		Assert.Equal(1f, Time.timeScale);
+	}
+
+	// The free version has one ball theme: Cancel in its settings restores it.
+	[Fact]
+	public void InGameSettingsCancelInTheFreeVersion()
+	{
+		MenuGUIController.LITE = true;
+		try
+		{
+			Host host = Start(true);
+			foreach (string line in new[] { "click SettingsButton", "slide MusicSlider 0.4", "click SettingsCancel" })
+				host.Execute(line);
+			Assert.False(GameState.Instance.GamePaused);
+			Assert.Equal(1f, TestGame.Find<AudioSource>("UserPreferences").volume);
+			Assert.Equal(TestGame.Find<MenuSettings>("UserPreferences").BallThemes[0], Game.getBallThemeTexture());
+		}
+		finally
+		{
+			MenuGUIController.LITE = false;
+		}
+	}
+
+	// A ball slowing down at a constant rate: the distance it covers in a time slice, and in all until it stops.
+	[Fact]
+	public void ABallCoversWhatItsSpeedAllowsUntilItStops()
+	{
+		PhysicsHelper physic = new PhysicsHelper();
+		Assert.Equal(3f, physic.getDistanceFromVelocity(4f, -2f, 1f), 4);    // 4 * 1 - 2 * 1 * 1 / 2
+		Assert.Equal(4f, physic.getDistanceFromVelocity(4f, 2f, 5f), 4);     // stops after 2 s: 4 * 4 / (2 * 2)
 	}
 
 	[Fact]

@@ -13,10 +13,11 @@ public class TutorialTests
 
 	static List<string> Labels() { return Host.VisibleLabels(); }
 
-	// Step 1 asks to look around: a swipe longer than the screen width / 25 opens step 2 after its 5 seconds,
-	// a shorter one leaves the tutorial at step 1 (its popup gone after its 4 seconds).
+	// Step 1 asks to look around: a swipe (either way) longer than the screen width / 25 opens step 2 after its 5
+	// seconds, a shorter one leaves the tutorial at step 1 (its popup gone after its 4 seconds).
 	[Theory]
 	[InlineData(300, "Step : 2 / 9", "popup: Pinch to zoom in, then zoom out")]
+	[InlineData(-300, "Step : 2 / 9", "popup: Pinch to zoom in, then zoom out")]
 	[InlineData(30, "Step : 1 / 9", null)]
 	public void Step1_ASwipeLongEnoughOpensTheZoomStep(float dx, string step, string popup)
 	{

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine: blank rendering, audio and animation. Nothing is drawn or played; the objects keep
-// the values the game sets (Renderer, Material as a property bag, Texture, Camera with an orthographic or pinhole
-// WorldToScreenPoint, Light, Flare, AudioSource, AudioClip, Animation, GUIStyle).
+// the values the game sets (Renderer, abstract as in Unity, and MeshRenderer; Material as a property bag, Texture,
+// Camera with an orthographic or pinhole WorldToScreenPoint, Light, Flare, AudioSource, AudioClip, Animation, GUIStyle).
 using System;
 using System.Collections.Generic;
 
@@ -38,7 +38,7 @@ namespace UnityEngine
 		public void SetTexture(string propertyName, Texture value) { textures[propertyName] = value; }
 	}
 
-	public class Renderer : Component
+	public abstract class Renderer : Component
 	{
 		Material m_material;
 
@@ -53,6 +53,10 @@ namespace UnityEngine
 				return m_material;
 			}
 		}
+	}
+
+	public class MeshRenderer : Renderer
+	{
 	}
 
 	public class Camera : Behaviour

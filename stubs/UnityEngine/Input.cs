@@ -77,6 +77,7 @@ namespace UnityEngine
 
 		public static bool GetKey(string name) { return held.Contains(name); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key.ToString().ToLowerInvariant()); }
+		public static bool GetKeyDown(string name) { return down.Contains(name); }
 		public static bool GetKeyUp(string name) { return up.Contains(name); }
 
 		public static bool GetMouseButton(int button) { return buttons[button]; }

@@ -2,7 +2,8 @@
 // sphere and box colliders (boxes axis-aligned in world space) report OnCollisionEnter/Stay/Exit; two moving spheres
 // exchange their velocity components along the contact normal; a moving sphere inside a kinematic one is pushed out
 // along the line of centres (Unity's depenetration). Physics.SphereCast/Raycast test the colliders, and a
-// collider that already overlaps the cast at its start is a hit at distance 0. No gravity, friction or joints.
+// collider that already overlaps the cast at its start is a hit at distance 0; CheckSphere tests that overlap
+// alone. No gravity, friction or joints.
 // As in the game, a collider's rigidbody is on its own object, and only spheres (the balls) have rigidbodies.
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -268,6 +269,12 @@ namespace UnityEngine
 		public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float distance, int layerMask = DefaultRaycastLayers)
 		{
 			return Cast(origin, radius, direction, out hitInfo, distance, layerMask);
+		}
+
+		public static bool CheckSphere(Vector3 position, float radius)
+		{
+			RaycastHit hitInfo;
+			return Cast(position, radius, Vector3.zero, out hitInfo, 0f, DefaultRaycastLayers);
 		}
 
 		// The nearest hit; an overlap at the start is a hit at distance 0; a zero direction only tests the overlap.
