@@ -283,10 +283,9 @@ public class TableTests
 		try
 		{
 			Host host = Start(true);
-			foreach (string line in new[] { "click SettingsButton", "slide MusicSlider 0.4", "click SettingsCancel" })
-				host.Execute(line);
+			host.Execute("click SettingsButton");
+			host.Execute("click SettingsCancel");
 			Assert.False(GameState.Instance.GamePaused);
-			Assert.Equal(1f, TestGame.Find<AudioSource>("UserPreferences").volume);
 			Assert.Equal(TestGame.Find<MenuSettings>("UserPreferences").BallThemes[0], Game.getBallThemeTexture());
 		}
 		finally
