@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// The rules the menu jobs rest on: radio groups and check boxes, mute icons, the quality change, the
+// The rules the menu rests on: radio groups and check boxes, mute icons, the quality change, the
 // CPU difficulty, what the player-settings choices mean, statistics figures and saved values out of range.
 public class MenuRulesTests
 {

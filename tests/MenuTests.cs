@@ -4,7 +4,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// The menu jobs, played as a user types them into example/, each checked again after a restart on the same
+// The menu screens, played as a user types them into example/, each checked again after a restart on the same
 // PlayerPrefs file.
 public class MenuTests
 {

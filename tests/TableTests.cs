@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The game jobs on the table, each from the menu as a player types them (example/Host commands).
+// The game on the table, each case played from the menu as a player types it (example/Host commands).
 public class TableTests
 {
 	internal static GameController Game { get { return TestGame.Find<GameController>("GameController"); } }

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// The tutorial (issue 8), played as a user types it into example/: each step is passed with the input it asks for.
+// The tutorial, played as a user types it into example/: each step is passed with the input it asks for.
 public class TutorialTests
 {
 	static Host Play(Host host, params string[] lines)
@@ -30,7 +30,7 @@ public class TutorialTests
 		Assert.Equal(popup, Host.PopUpText());
 	}
 
-	// The whole tutorial from the menu to its completion popup, on typed input alone (the session in the reply);
+	// The whole tutorial from the menu to its completion popup, on typed input alone;
 	// the popup's Play starts a 3D Ball (10-ball) game against the CPU, its Main menu goes back to the menu.
 	[Theory]
 	[InlineData("PopUpOk")]
