@@ -115,8 +115,6 @@ public class AIController : MonoBehaviour {
 		bool considerResult = levelAI.ConsiderResult;
 		
 		float maxPower = GUIContr.VSliderMaxValue;
-		float radius = 0.5f;
-		float a = 2.0f;
 		float maxPowerFactor = 1.25f;
 		float minPowerFactor = 2.75f;
 		float minWeakFactor = 0.7f;
@@ -312,8 +310,6 @@ public class AIController : MonoBehaviour {
 	}
 	
 	public void getPockets(){
-		float r = 0.5f;
-		float correctionDistanceSide = getSidePocketCorrectionDistance(0.5f, 1.24f);	
 		activePockets = GC.Pockets;
 	}
 	
@@ -485,7 +481,6 @@ public class AIController : MonoBehaviour {
 			reenableBallColliders();
 			if(isNear(startPosition, radius, 0.01f, ball) == true){
 				ball.collider.enabled = false;
-				Vector3 t2t = Vector3.Normalize(ball.transform.position - startPosition);
 				AIShot testShot = simulateNearShot(startPosition, ball, radius, a, 0.01f);
 				if(testShot.shotValue > bestShot.shotValue){
 					bestShot = testShot;
@@ -627,7 +622,7 @@ public class AIController : MonoBehaviour {
 		
 		if(Physics.SphereCast(startPosition, radius + 0.00001f, normalizedWhiteToTargetVector, out hit, 1000.0f, mask1)){
 			if(hit.collider.gameObject.tag == "bila"){
-				if(((GameObject)ball.gameObject).name == ((GameObject)hit.collider.gameObject).name){
+				if(ball.gameObject.name == hit.collider.gameObject.name){
 					shot.shotValue = 0.0f;
 					shot.minPower = physic.getSpeedAfterDistance(whiteToTargetHit.magnitude, a, 3) * 100;
 					

@@ -106,9 +106,8 @@ public class AfterShotCamera : BaseCamera
 	    lookAtTarget.target = whiteBall.transform;
 	    lastHitBall = null;
 
-	    int size = 0;
 	    string name = shootingScript.getFirstCollisionTargetName();
-	    size = balls.Count;
+	    int size = balls.Count;
 	    for(int i = 0; i < size; i++) {
 			if(balls[i].name == name) {
 				lastHitBall = balls[i].gameObject;
@@ -172,8 +171,7 @@ public class AfterShotCamera : BaseCamera
 	private void ballCast() {
 		int size = balls.Count;
 		Vector3 velocity = Vector3.zero;
-		float distance = 0;
-		distance = physics.getDistanceFromVelocity(whiteBall.rigidbody.velocity.magnitude, 2f, 1f);
+		float distance = physics.getDistanceFromVelocity(whiteBall.rigidbody.velocity.magnitude, 2f, 1f);
 		checkBallCast(whiteBall.GetComponent<WhiteBallScript>(), distance);
 		if(lastHitBall == null) {
 			return;
@@ -192,7 +190,6 @@ public class AfterShotCamera : BaseCamera
 
 	private void checkBallCast(BallScript ball, float distance) {
 		RaycastHit hit;
-		hit = new RaycastHit();
 		
 		Vector3 velocity = ball.gameObject.rigidbody.velocity;
 		if(Physics.Raycast(ball.gameObject.transform.position, velocity, out hit, distance) && hit.collider != null && hit.collider.gameObject != null && hit.collider.gameObject.tag == "pocket") {

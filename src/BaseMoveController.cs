@@ -127,7 +127,6 @@ public class BaseMoveController : MonoBehaviour {
 				
 				for (int i = 0; i < Input.touchCount; i++) {
 					Touch curTouch = Input.GetTouch(i);
-					Vector3 touchPosition = new Vector3(curTouch.position.x,curTouch.position.y, 0);
 					if(curTouch.position.x > Screen.width / 10f && curTouch.position.y > Screen.height / 10f &&
 					   !(curTouch.position.x < Screen.width / 4f && curTouch.position.y < Screen.height / 4f))
 					{

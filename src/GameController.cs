@@ -381,12 +381,11 @@ public class GameController : MonoBehaviour {
   }
 
   public BallScript getBallWithNumber(int nr) {
-    BallScript result = null;
     foreach (BallScript b in balls) {
       if (b.Number == nr)
         return b;
     }
-    return result;
+    return null;
   }
   
   // Ustawia ball position dla danego TutorialStepu

@@ -189,15 +189,14 @@ public class GameGUIControll : MonoBehaviour
 
     public Rect getSliderRect()
     {
-        Vector3 sliderTransform = this.guiCamera.WorldToScreenPoint(this.powerSlider.gameObject.transform.position);
-        Rect sliderRect = new Rect(sliderTransform.x - ((BoxCollider)this.powerSlider.gameObject.collider).size.x, sliderTransform.y - ((BoxCollider)this.powerSlider.gameObject.collider).size.y,
-                ((BoxCollider)this.powerSlider.gameObject.collider).size.x * 1f, ((BoxCollider)this.powerSlider.gameObject.collider).size.y * 1f);
+        Vector3 sliderTransform = this.guiCamera.WorldToScreenPoint(this.powerSlider.transform.position);
+        Rect sliderRect = new Rect(sliderTransform.x - ((BoxCollider)this.powerSlider.collider).size.x, sliderTransform.y - ((BoxCollider)this.powerSlider.collider).size.y,
+                ((BoxCollider)this.powerSlider.collider).size.x, ((BoxCollider)this.powerSlider.collider).size.y);
         return sliderRect;
     }
 
     public Rect getArrowsRect()
     {
-        Vector3 positionArrows = this.guiCamera.WorldToScreenPoint(this.arrows.transform.position);
         float widthArrows = Screen.width / 4.1f;
         float heightArrows = Screen.height / 3.2f;
         float xArrows = 0f;

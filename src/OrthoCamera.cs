@@ -12,7 +12,7 @@ public class OrthoCamera : BaseCamera
 		defaultSize = 10f;
 		fullScreenSize = defaultSize;
 		if(axis == "x" || axis == "y") {
-			fullScreenSize = defaultSize * 2 * ((float) Screen.height) / Screen.width;
+			fullScreenSize = defaultSize * 2 * Screen.height / Screen.width;
 		}
 		thisCamera.enabled = false;
 		thisCamera.orthographicSize = fullScreenSize;

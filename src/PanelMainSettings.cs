@@ -215,13 +215,11 @@ public class PanelMainSettings : MonoBehaviour, PanelGUIInterface
 
     public string getQualityString()
     {
-        string aktString = graphicsRadio.getCurrentRadio();
-        return aktString;
+        return graphicsRadio.getCurrentRadio();
     }
     public int getQuality()
     {
-        string aktString = graphicsRadio.getCurrentRadio();
-        return getQualityFromString(aktString);
+        return getQualityFromString(graphicsRadio.getCurrentRadio());
     }
     public int getQualityFromString(string quality)
     {

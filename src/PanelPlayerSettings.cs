@@ -286,20 +286,20 @@ public class PanelPlayerSettings : MonoBehaviour, PanelGUIInterface
         int liner = 0;
         if (PlayerPrefs.HasKey("PLAYER_SETTINGS_Player1Sensitivity"))
         {
-            sensitivity = (float)PlayerPrefs.GetFloat("PLAYER_SETTINGS_Player1Sensitivity");
+            sensitivity = PlayerPrefs.GetFloat("PLAYER_SETTINGS_Player1Sensitivity");
         }        
         if (PlayerPrefs.HasKey("PLAYER_SETTINGS_Player1Invert"))
         {
-            invert = (int)PlayerPrefs.GetInt("PLAYER_SETTINGS_Player1Invert");
+            invert = PlayerPrefs.GetInt("PLAYER_SETTINGS_Player1Invert");
         }
         if (PlayerPrefs.HasKey("PLAYER_SETTINGS_Player1AfterShot"))
         {
-            afterShot = (int)PlayerPrefs.GetInt("PLAYER_SETTINGS_Player1AfterShot");
+            afterShot = PlayerPrefs.GetInt("PLAYER_SETTINGS_Player1AfterShot");
             if ((afterShot < 0) || (afterShot >= afterShotCheckBox.textures.Length)) afterShot = 0;
         }
         if (PlayerPrefs.HasKey("PLAYER_SETTINGS_Player1Liner"))
         {
-            liner = (int)PlayerPrefs.GetInt("PLAYER_SETTINGS_Player1Liner");
+            liner = PlayerPrefs.GetInt("PLAYER_SETTINGS_Player1Liner");
             if ((liner < 0) || (liner >= linerCheckBox.textures.Length)) liner = 0;
         }
         setAfterShotCamera(afterShot);
@@ -328,20 +328,20 @@ public class PanelPlayerSettings : MonoBehaviour, PanelGUIInterface
         int liner = 0;
         if (PlayerPrefs.HasKey("PLAYER_SETTINGS_Player2Sensitivity"))
         {
-            sensitivity = (float)PlayerPrefs.GetFloat("PLAYER_SETTINGS_Player2Sensitivity");
+            sensitivity = PlayerPrefs.GetFloat("PLAYER_SETTINGS_Player2Sensitivity");
         }        
         if (PlayerPrefs.HasKey("PLAYER_SETTINGS_Player2Invert"))
         {
-            invert = (int)PlayerPrefs.GetInt("PLAYER_SETTINGS_Player2Invert");
+            invert = PlayerPrefs.GetInt("PLAYER_SETTINGS_Player2Invert");
         }
         if (PlayerPrefs.HasKey("PLAYER_SETTINGS_Player2AfterShot"))
         {
-            afterShot = (int)PlayerPrefs.GetInt("PLAYER_SETTINGS_Player2AfterShot");
+            afterShot = PlayerPrefs.GetInt("PLAYER_SETTINGS_Player2AfterShot");
             if ((afterShot < 0) || (afterShot >= afterShotCheckBox.textures.Length)) afterShot = 0;
         }
         if (PlayerPrefs.HasKey("PLAYER_SETTINGS_Player2Liner"))
         {
-            liner = (int)PlayerPrefs.GetInt("PLAYER_SETTINGS_Player2Liner");
+            liner = PlayerPrefs.GetInt("PLAYER_SETTINGS_Player2Liner");
             if ((liner < 0) || (liner >= linerCheckBox.textures.Length)) liner = 0;
         }
         setAfterShotCamera(afterShot);

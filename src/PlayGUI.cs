@@ -17,7 +17,7 @@ public class PlayGUI : MonoBehaviour
 
     public float vSliderMaxValue = 5000f;
     public float vSliderMinValue = 200f;
-    private new float vSliderMaxValueAfterFirstShot = 4400f;
+    private float vSliderMaxValueAfterFirstShot = 4400f;
     private GameObject GameGUI;
     private GameGUIControll gameGUIControll;
 
@@ -753,7 +753,6 @@ public class PlayGUI : MonoBehaviour
         settingsVisible = true;
 
         if ( GameState . Instance . GameRules == Enums . Rules . Tutorial ) {
-            int step = TutorialState . Instance . Step;
             if (cameraSwitchVisible) {
                 gameGUIControll.PARTSHOW_camera(false);
             }
@@ -903,7 +902,6 @@ public class PlayGUI : MonoBehaviour
 
         if (GameState.Instance.GameRules == Enums.Rules.Tutorial)
         {
-            int step = TutorialState.Instance.Step;
             if (cameraSwitchVisible)
             {
                 gameGUIControll.PARTSHOW_camera(true);

@@ -87,52 +87,52 @@ public class PlayerStats
 	// When user finish game or quit
 	public void add8ball(bool win)
 	{
-		games_8ball = ++games_8ball;
+		games_8ball++;
 		if (win)
-			won_8ball = ++won_8ball;
+			won_8ball++;
 	}
 	
 	public void add9ball(bool win)
 	{
-		games_9ball = ++games_9ball;
+		games_9ball++;
 		if (win)
-			won_9ball = ++won_9ball;
+			won_9ball++;
 	}
 	
 	public void add10ball(bool win)
 	{
-		games_10ball = ++games_10ball;
+		games_10ball++;
 		if (win)
-			won_10ball = ++won_10ball;
+			won_10ball++;
 	}
 	
 	public void addHit(bool ballPocketed)
 	{
-		ballHits = ++ballHits;
+		ballHits++;
 		if (ballPocketed)
-			ballsPocketed = ++ballsPocketed;
+			ballsPocketed++;
 		
 		accuracy = (float)ballsPocketed/(float)ballHits;
 	}
 	
 	public void addFaul()
 	{
-		fauls = ++fauls;
+		fauls++;
 	}
 	
 	public void addCombo8ball()
 	{
-		combo_8ball = ++combo_8ball;
+		combo_8ball++;
 	}
 	
 	public void addCombo9ball()
 	{
-		combo_9ball = ++combo_9ball;
+		combo_9ball++;
 	}
 	
 	public void addCombo10ball()
 	{
-		combo_10ball = ++combo_10ball;
+		combo_10ball++;
 	}
 	
 	public void increaseIntInUserPrefs(string key, int val)

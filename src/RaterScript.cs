@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class RaterScript : MonoBehaviour {
 	
-	static string APP_ID = ("com.gartaro.horror");
+	static string APP_ID = "com.gartaro.horror";
 	
 	// Use this for initialization
 	void Start () {

@@ -52,7 +52,7 @@ public class TutorialState : MonoBehaviour
 		CC=GameObject.Find("CameraController").GetComponent<CameraController>();
 	}
 	
-	public System.Collections.IEnumerator showFirstPopup()
+	public IEnumerator showFirstPopup()
 	{
 		yield return new WaitForSeconds(0.5f);
 		GameState.Instance.showPopUp("Swipe your finger to look around", 4.0f);
@@ -265,7 +265,7 @@ public class TutorialState : MonoBehaviour
 		}
 	}
 	
-	public System.Collections.IEnumerator showCameraAfterTime(bool show, float t)
+	public IEnumerator showCameraAfterTime(bool show, float t)
 	{
 		yield return new WaitForSeconds(t);
 		guiContr.GameGUIControll.PARTSHOW_camera(show);

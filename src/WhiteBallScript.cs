@@ -24,8 +24,7 @@ public class WhiteBallScript : BallScript
 	private void FixedUpdate()
 	{
 		float vel=rigidbody.velocity.magnitude;
-		Vector3 vecVel=rigidbody.velocity;
-		currvv=vecVel;
+		currvv=rigidbody.velocity;
 		Vector3 angularVelocity=rigidbody.angularVelocity;
 		float linearDrag;
 		float angularDrag=angularDragBase;
