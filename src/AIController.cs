@@ -157,7 +157,7 @@ public class AIController : MonoBehaviour {
 		float minPowerFactor, float maxPowerFactor, float minWeakFactor, float maxWeakFactor,
 		float constant, float jump, float powerS, float weakShotFactor){
 		
-		findBestShot(mainCamera.target.position, 0.5f, threshold, 2.0f, maxPower);
+		findBestShot(mainCamera.target.position, radius, threshold, a, maxPower);
 		if(bestShot.shotValue > -5.0f){
 			if(bestShot.shotValue > 0.0f){
 				setAndRetardate(powerS, jump, constant, weakShotFactor, minPowerFactor, maxPowerFactor, minWeakFactor, maxWeakFactor);

@@ -132,7 +132,7 @@ public class AfterShotCamera : BaseCamera
 	    forceSpeedRound = false;
 	    freeCamera = false;
 	    secondMove = false;
-	    thisCamera.fieldOfView = 60f;
+	    thisCamera.fieldOfView = FOV_MAX;
 	    tweenPosition.Reset();
 	    tweenPosition.duration = 1f;
 	    tweenPosition.from = rotatingCameraPosition.transform.position;

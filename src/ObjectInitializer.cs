@@ -323,7 +323,7 @@ public class ObjectInitializer : MonoBehaviour
 		ball.transform.position = position;
 		ball.AddComponent<SphereCollider>().radius = BALL_RADIUS;
 		ball.AddComponent<Rigidbody>();
-		ball.AddComponent<MeshRenderer>().material.color = number == 8 ? Color.black : BALL_COLORS[(number > 8 ? number - 9 : number - 1) % 7];
+		ball.AddComponent<MeshRenderer>().material.color = number == 8 ? Color.black : BALL_COLORS[(number > 8 ? number - 9 : number - 1) % BALL_COLORS.Length];
 		
 		BallScript ballScript = ball.AddComponent<BallScript>();
 		ballScript.Number = number;

@@ -583,7 +583,7 @@ public class PanelTableSettings : MonoBehaviour,PanelGUIInterface
 		{
 			pocket  = PlayerPrefs.GetInt("TABLE_SETTINGS_PocketSize");
 			
-			if(pocket < 0 || pocket >= 3)
+			if(pocket < 0 || pocket >= COLUMNS)
 			{pocket= 2;}
 			
 		}
