@@ -26,14 +26,14 @@ public class AIController : MonoBehaviour {
 	private Vector3 nextMoveRotation;
 	private float nextMovePower;
 	
-	private LayerMask mask1;
+	private LayerMask layerMask;
 	
 	void Awake () {
 		lastModeSetting = false;
 		nextMovePower = 0.0f;
 		nextMoveRotation = Vector3.left;
-		mask1 = 1 << 11;
-		mask1 = ~mask1;
+		layerMask = 1 << 11;
+		layerMask = ~layerMask;
 	}
 	
 	// Use this for initialization
@@ -61,8 +61,8 @@ public class AIController : MonoBehaviour {
 		float maxPower = GUIContr.VSliderMaxValue;
 		float radius = 0.5f;
 		float a = 2.0f;
-		float maxPowerFactor = 1.25f;
-		float minPowerFactor = 2.75f;
+		float minPowerFactor = 1.25f;
+		float maxPowerFactor = 2.75f;
 		float minWeakFactor = 0.7f;
 		float maxWeakFactor = 0.9f;
 		
@@ -79,7 +79,7 @@ public class AIController : MonoBehaviour {
 					setFirstShot(mainCamera.target.position, maxPower * 0.75f, maxPower);
 				}
 			}else{
-				setShot(maxPower, radius, a, threshold, maxPowerFactor, minPowerFactor, minWeakFactor, maxWeakFactor, constant, jump, powerS, lowPowerFactor);
+				setShot(maxPower, radius, a, threshold, minPowerFactor, maxPowerFactor, minWeakFactor, maxWeakFactor, constant, jump, powerS, lowPowerFactor);
 			}
 		}else if(GameState.Instance.getCurrentGameFlowMode() == Enums.GameflowMode.M_SET_FIRST){
 			lastModeSetting = true;
@@ -115,8 +115,8 @@ public class AIController : MonoBehaviour {
 		bool considerResult = levelAI.ConsiderResult;
 		
 		float maxPower = GUIContr.VSliderMaxValue;
-		float maxPowerFactor = 1.25f;
-		float minPowerFactor = 2.75f;
+		float minPowerFactor = 1.25f;
+		float maxPowerFactor = 2.75f;
 		float minWeakFactor = 0.7f;
 		float maxWeakFactor = 0.9f;
 		
@@ -138,11 +138,11 @@ public class AIController : MonoBehaviour {
 			mainCamera.target.collider.enabled = true;
 			if(bestShot.shotValue > -5.0f){
 				if(bestShot.shotValue > 0.0f){
-					setAndRetardate(powerS, jump, constant, lowPowerFactor, maxPowerFactor, minPowerFactor, minWeakFactor, maxWeakFactor);
+					setAndRetardate(powerS, jump, constant, lowPowerFactor, minPowerFactor, maxPowerFactor, minWeakFactor, maxWeakFactor);
 				}else if(bestShot.shotValue == 0.0f){
-					setAndRetardate(powerS * 2.0f, jump, constant, 0.0f, maxPowerFactor, minPowerFactor, minWeakFactor, maxWeakFactor);
+					setAndRetardate(powerS * 2.0f, jump, constant, 0.0f, minPowerFactor, maxPowerFactor, minWeakFactor, maxWeakFactor);
 				}else{
-					setAndRetardate(powerS * 3.0f, jump, constant, lowPowerFactor, maxPowerFactor, minPowerFactor, minWeakFactor, maxWeakFactor);
+					setAndRetardate(powerS * 3.0f, jump, constant, lowPowerFactor, minPowerFactor, maxPowerFactor, minWeakFactor, maxWeakFactor);
 				}
 			}else{
 				bestShot.minPower = randomizeFirstShotPower(maxPower * 0.5f, maxPower);
@@ -333,7 +333,7 @@ public class AIController : MonoBehaviour {
 	public Vector3 findFaulPositionAndBestShot(float radius, float thresholdHigh, float minDistance, float maxDistance, float a){
 		bestShot.shotValue = -5.0f;
 		float shotValue = -5.0f;
-		AIShot c = new AIShot(Vector3.zero, Vector3.zero, Vector3.zero, Vector3.zero, Vector3.zero, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f);
+		AIShot shot = new AIShot(Vector3.zero, Vector3.zero, Vector3.zero, Vector3.zero, Vector3.zero, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f);
 		getBalls(TC.getActivePlayer().PlayerData.BallType);
 		unpocketedBalls = GC.getBallsOfType(Enums.BallType.None, true);
 		clearNearBalls();
@@ -396,10 +396,10 @@ public class AIController : MonoBehaviour {
 						
 						Vector3 speedTarget = physic.getSpeedAfterDistance(lengthTargetPocket, a, 0.0f) * normalizedTargetToPocket;
 						
-						Vector3 r = physic.getWhiteVelocityBeforeCollision(whitePositionInFinalPosition, targetPosition, speedTarget, normalizedTargetToPocket, a, radius, 1.0f);
-						float factor = physic.getSpeedAfterDistance(lengthWhiteTarget, a, r.magnitude);
+						Vector3 whiteVelocity = physic.getWhiteVelocityBeforeCollision(whitePositionInFinalPosition, targetPosition, speedTarget, normalizedTargetToPocket, a, radius, 1.0f);
+						float factor = physic.getSpeedAfterDistance(lengthWhiteTarget, a, whiteVelocity.magnitude);
 						float power = factor * 100.0f;
-						c.minPower = power;
+						shot.minPower = power;
 						
 						shotValue = Mathf.Cos(Mathf.PI * angle2 / 180.0f) / lengthWhiteTarget / lengthTargetPocket * (pocket.Size - radius);
 						
@@ -417,17 +417,17 @@ public class AIController : MonoBehaviour {
 						}
 						
 						
-						c.angle = angle2;
-						c.l1 = lengthWhiteTarget;
-						c.l2 = lengthTargetPocket;
-						c.startPosition = startPosition;
-						c.pocketAngle = angle;
-						c.pocketPosition = pocket.TargetPosition;
-						c.shotValue = shotValue;
-						c.targetToPocket = targetToPocket;
-						c.whiteToTarget = whiteToTargetVector;
-						if(c.shotValue > bestShot.shotValue){
-							bestShot = c;
+						shot.angle = angle2;
+						shot.l1 = lengthWhiteTarget;
+						shot.l2 = lengthTargetPocket;
+						shot.startPosition = startPosition;
+						shot.pocketAngle = angle;
+						shot.pocketPosition = pocket.TargetPosition;
+						shot.shotValue = shotValue;
+						shot.targetToPocket = targetToPocket;
+						shot.whiteToTarget = whiteToTargetVector;
+						if(shot.shotValue > bestShot.shotValue){
+							bestShot = shot;
 							reenableBallColliders();
 							return startPosition;
 						}
@@ -556,7 +556,7 @@ public class AIController : MonoBehaviour {
 		
 	
 		ball.collider.enabled = false;
-			if(Physics.SphereCast(targetPosition, radius + 0.00001f, directionToBall, out hit, 1000.0f, mask1)){
+			if(Physics.SphereCast(targetPosition, radius + 0.00001f, directionToBall, out hit, 1000.0f, layerMask)){
 				if(hit.collider.gameObject.tag == "pocket"){
 					Vector3 whitePositionInFinalPosition = hit.point - directionToBall * radius;
 					Vector3 whiteBallPathVector = whitePositionInFinalPosition - targetPosition;
@@ -569,9 +569,9 @@ public class AIController : MonoBehaviour {
 					}else{
 						Vector3 speedTarget = physic.getSpeedAfterDistance(x2, a, 0.0f) * directionToBall;
 						
-						Vector3 r = physic.getWhiteVelocityBeforeCollision(targetPosition - directionToBall * radius, targetPosition, speedTarget, directionToBall, a, radius, 1.0f);
+						Vector3 whiteVelocity = physic.getWhiteVelocityBeforeCollision(targetPosition - directionToBall * radius, targetPosition, speedTarget, directionToBall, a, radius, 1.0f);
 						
-						power = r.magnitude * 100.0f;
+						power = whiteVelocity.magnitude * 100.0f;
 						shot.minPower = power;		
 						
 						shotValue = Mathf.Cos(Mathf.PI * angle / 180.0f) / x1 / x2 * (pocket.Size - radius);
@@ -620,7 +620,7 @@ public class AIController : MonoBehaviour {
 					(whitePositionOnHit - startPosition).magnitude, targetToPocket.magnitude + 0.5f, angle, 0, -1.0f, 
 					(0.4f + 0.6f * urand.Value()) * GUIContr.VSliderMaxValue);
 		
-		if(Physics.SphereCast(startPosition, radius + 0.00001f, normalizedWhiteToTargetVector, out hit, 1000.0f, mask1)){
+		if(Physics.SphereCast(startPosition, radius + 0.00001f, normalizedWhiteToTargetVector, out hit, 1000.0f, layerMask)){
 			if(hit.collider.gameObject.tag == "bila"){
 				if(ball.gameObject.name == hit.collider.gameObject.name){
 					shot.shotValue = 0.0f;
@@ -628,7 +628,7 @@ public class AIController : MonoBehaviour {
 					
 					Vector3 normalizedTargetToPocket = Vector3.Normalize(targetToPocket);
 					ball.collider.enabled = false;
-					if(Physics.SphereCast(targetPosition, radius + 0.00001f, normalizedTargetToPocket, out hit, 1000.0f, mask1)){
+					if(Physics.SphereCast(targetPosition, radius + 0.00001f, normalizedTargetToPocket, out hit, 1000.0f, layerMask)){
 						if(hit.collider.gameObject.tag == "pocket" || hit.collider.gameObject.tag == "pocketRing"){							
 							float pocketAngle = Vector3.Angle(pocket.PerfectDirection, targetToPocket);
 							
@@ -640,8 +640,8 @@ public class AIController : MonoBehaviour {
 							}else{
 								Vector3 speedTarget = physic.getSpeedAfterDistance(x2, a, 0.0f) * directionToPocket;
 								
-								Vector3 r = physic.getWhiteVelocityBeforeCollision(whitePositionOnHit, targetPosition, speedTarget, normalizedWhiteToTargetVector, a, radius, 1);
-								float factor = physic.getSpeedAfterDistance(x1, a, r.magnitude);
+								Vector3 whiteVelocity = physic.getWhiteVelocityBeforeCollision(whitePositionOnHit, targetPosition, speedTarget, normalizedWhiteToTargetVector, a, radius, 1);
+								float factor = physic.getSpeedAfterDistance(x1, a, whiteVelocity.magnitude);
 								float power = factor * 100.0f;
 								shot.minPower = power;
 								

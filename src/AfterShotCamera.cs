@@ -26,7 +26,7 @@ public class AfterShotCamera : BaseCamera
 	private static float FOV_MAX_FISHEYE = 100f;
 	private static float FOV_MAX = 60f;
 	private static float FOV_MIN = 20;
-	private GameObject rotatingCameraPosition;
+	private GameObject rotatingCamera;
 	private Quaternion rotation;
 
 	void Awake()
@@ -35,7 +35,7 @@ public class AfterShotCamera : BaseCamera
 		tweenPosition = GetComponent<TweenPosition>();
 		lookAtTarget = GetComponent<LookAtTargetAdvanced>();
 		thisCamera = gameObject.GetComponent<Camera>();
-		rotatingCameraPosition = GameObject.Find("RotatingCamera");
+		rotatingCamera = GameObject.Find("RotatingCamera");
 		cameraMove = new Pocket_Dynamic_Zero();
 
 		whiteBall = GameObject.Find("WhiteBall");
@@ -135,8 +135,8 @@ public class AfterShotCamera : BaseCamera
 	    thisCamera.fieldOfView = FOV_MAX;
 	    tweenPosition.Reset();
 	    tweenPosition.duration = 1f;
-	    tweenPosition.from = rotatingCameraPosition.transform.position;
-	    tweenPosition.to = rotatingCameraPosition.transform.position;
+	    tweenPosition.from = rotatingCamera.transform.position;
+	    tweenPosition.to = rotatingCamera.transform.position;
 	    tweenPosition.method = UITweener.Method.EaseInOut;
 	    tweenPosition.eventReceiver = GameObject.Find("TurnController");
 	    tweenPosition.callWhenFinished = "performShot";

@@ -22,15 +22,15 @@ public class BallSetPanel : MonoBehaviour
 		sliders.Add(SliderX.GetComponent<GUIAnimation>());
 		sliders.Add(SliderY.GetComponent<GUIAnimation>());
 		sliders.Add(SliderZ.GetComponent<GUIAnimation>());
-		greenThumb = thumb(GreenThumb);
-		redThumb = thumb(RedThumb);
-		blueThumb = thumb(BlueThumb);
+		greenThumb = addThumb(GreenThumb);
+		redThumb = addThumb(RedThumb);
+		blueThumb = addThumb(BlueThumb);
 
 		setBall = SetBall.GetComponent<GUIAnimation>();
 	}
 
 	// Znaczniki sa opcjonalne; kazdy ma SliderThumb i GUIAnimation.
-	private SliderThumb thumb(GameObject thumbObject)
+	private SliderThumb addThumb(GameObject thumbObject)
 	{
 		if (thumbObject == null)
 		{

@@ -79,8 +79,8 @@ public class CameraController : MonoBehaviour {
 		
 		//side cameras readed
 		GameObject[] sideCameras = GameObject.FindGameObjectsWithTag ("sideCamera");
-		foreach(GameObject tx in sideCameras){
-			OrthoCamera tempOrtho = tx.GetComponent<OrthoCamera>();
+		foreach(GameObject sideCamera in sideCameras){
+			OrthoCamera tempOrtho = sideCamera.GetComponent<OrthoCamera>();
 			if(tempOrtho.axis == "x") CameraX = tempOrtho; //temporary, side camera along x axis
 			else
 			if(tempOrtho.axis == "y") CameraY = tempOrtho; //temporary, side camera along y axis

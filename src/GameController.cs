@@ -228,9 +228,9 @@ public class GameController : MonoBehaviour {
 	}
 
   //Włącza i wyłącza interpolację na wszystkich biła, lub jednej.
-	public void toggleBallsInterpolate(bool all, string xname, bool interpolate) {
+	public void toggleBallsInterpolate(bool all, string ballName, bool interpolate) {
 		foreach (BallScript ball in balls) {
-			if (all || ball.gameObject.name == xname) {
+			if (all || ball.gameObject.name == ballName) {
 				if (interpolate)
 					ball.rigidbody.interpolation = RigidbodyInterpolation.Interpolate;
 				else
@@ -856,28 +856,28 @@ public class GameController : MonoBehaviour {
       return;
     
     // Move ball towards 0 z on purged spot
-    float umbrella = 0.5f;
+    float ballRadius = 0.5f;
     Vector3 checkSpot = desiredPosition;
     RaycastHit hit;
     
     // Try to move it up, back to up, then checkstart pos back to down
-    while (Mathf.Abs(checkSpot.z) < (tableHeight/2.0f)-umbrella) {
-      if (!Physics.SphereCast(checkSpot, umbrella+0.00001f, Vector3.forward, out hit, 0.00001f)) {
+    while (Mathf.Abs(checkSpot.z) < (tableHeight/2.0f)-ballRadius) {
+      if (!Physics.SphereCast(checkSpot, ballRadius+0.00001f, Vector3.forward, out hit, 0.00001f)) {
         actualRespawnBall(ball, checkSpot);
         return;
       }
       
-      checkSpot.z += umbrella*2.0f+0.00002f; // go up, no collider, cat the border - no spot for this ball
+      checkSpot.z += ballRadius*2.0f+0.00002f; // go up, no collider, cat the border - no spot for this ball
     }
     
     checkSpot = desiredPosition;
-    while (Mathf.Abs(checkSpot.z) < (tableHeight/2.0f)-umbrella) {
-      if (!Physics.SphereCast(checkSpot, umbrella+0.00001f, Vector3.forward, out hit, 0.00001f)) {
+    while (Mathf.Abs(checkSpot.z) < (tableHeight/2.0f)-ballRadius) {
+      if (!Physics.SphereCast(checkSpot, ballRadius+0.00001f, Vector3.forward, out hit, 0.00001f)) {
         actualRespawnBall(ball, checkSpot);
         return;
       }
       
-      checkSpot.z -= umbrella*2.0f+0.00002f; // go down, no collider, cat the border - no spot for this ball
+      checkSpot.z -= ballRadius*2.0f+0.00002f; // go down, no collider, cat the border - no spot for this ball
     }
     
   }

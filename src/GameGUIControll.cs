@@ -125,9 +125,9 @@ public class GameGUIControll : MonoBehaviour
         this.gamePanel.setCurrentPlayer(activePlayer);
     }
 
-    public void setFreezeCameraIcon(int activeCamera)
+    public void setFreezeCameraIcon(int freezeIcon)
     {
-        this.gamePanel.setFreezeCameraIcon(activeCamera);
+        this.gamePanel.setFreezeCameraIcon(freezeIcon);
     }
 
     public void setRotatingCameraIcon(int currentCamera)
@@ -189,8 +189,8 @@ public class GameGUIControll : MonoBehaviour
 
     public Rect getSliderRect()
     {
-        Vector3 sliderTransform = this.guiCamera.WorldToScreenPoint(this.powerSlider.transform.position);
-        Rect sliderRect = new Rect(sliderTransform.x - ((BoxCollider)this.powerSlider.collider).size.x, sliderTransform.y - ((BoxCollider)this.powerSlider.collider).size.y,
+        Vector3 sliderOnScreen = this.guiCamera.WorldToScreenPoint(this.powerSlider.transform.position);
+        Rect sliderRect = new Rect(sliderOnScreen.x - ((BoxCollider)this.powerSlider.collider).size.x, sliderOnScreen.y - ((BoxCollider)this.powerSlider.collider).size.y,
                 ((BoxCollider)this.powerSlider.collider).size.x, ((BoxCollider)this.powerSlider.collider).size.y);
         return sliderRect;
     }

@@ -190,9 +190,9 @@ public class GamePanel : MonoBehaviour, PanelGUIInterface
     switchCameraCheckBox.switchSprite();
   }
 
-  public void setFreezeCameraIcon(int currentCamera)
+  public void setFreezeCameraIcon(int freezeIcon)
   {
-    freezeCameraCheckBox.currentSprite = currentCamera - 1;
+    freezeCameraCheckBox.currentSprite = freezeIcon - 1;
     freezeCameraCheckBox.switchSprite();
   }
 

@@ -28,7 +28,7 @@ public class PanelPlayerSettings : MonoBehaviour, PanelGUIInterface
     List<GUIAnimation> animations;
 
     //settings manager
-    UISlider sensitivity;
+    UISlider sensitivitySlider;
     ButtonCheckBox invertCheckBox;
     UILabel playerName;
     ButtonCheckBoxTexture afterShotCheckBox;
@@ -65,7 +65,7 @@ public class PanelPlayerSettings : MonoBehaviour, PanelGUIInterface
         animations.Add(LinerLabel.GetComponent<GUIAnimation>());
         
         playerName = PlayerName.GetComponent<UILabel>();
-        sensitivity = SensitivitySlider.GetComponent<UISlider>();
+        sensitivitySlider = SensitivitySlider.GetComponent<UISlider>();
         invertCheckBox = invert.GetComponent<ButtonCheckBox>();
         afterShotCheckBox = AfterShotCamera.GetComponent<ButtonCheckBoxTexture>();
         afterShotLabel = AfterShotLabel.GetComponent<UILabel>();
@@ -99,11 +99,11 @@ public class PanelPlayerSettings : MonoBehaviour, PanelGUIInterface
     //Ok button
     public float getSensitivity()
     {
-        return sensitivity.sliderValue;
+        return sensitivitySlider.sliderValue;
     }
     public void setSensitivity(float sensitivity)
     {
-        this.sensitivity.sliderValue = sensitivity;
+        this.sensitivitySlider.sliderValue = sensitivity;
     }
 
     public int getInvert()
@@ -309,7 +309,7 @@ public class PanelPlayerSettings : MonoBehaviour, PanelGUIInterface
     }
     public void saveUserPrefsPlayer1()
     {
-        PlayerPrefs.SetFloat("PLAYER_SETTINGS_Player1Sensitivity", sensitivity.sliderValue);
+        PlayerPrefs.SetFloat("PLAYER_SETTINGS_Player1Sensitivity", sensitivitySlider.sliderValue);
         PlayerPrefs.SetInt("PLAYER_SETTINGS_Player1Invert", getInvert());
         if (LITE)
         {
@@ -351,7 +351,7 @@ public class PanelPlayerSettings : MonoBehaviour, PanelGUIInterface
     }
     public void saveUserPrefsPlayer2()
     {
-        PlayerPrefs.SetFloat("PLAYER_SETTINGS_Player2Sensitivity", sensitivity.sliderValue);
+        PlayerPrefs.SetFloat("PLAYER_SETTINGS_Player2Sensitivity", sensitivitySlider.sliderValue);
         PlayerPrefs.SetInt("PLAYER_SETTINGS_Player2Invert", getInvert());
         if (LITE)
         {

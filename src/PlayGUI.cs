@@ -125,15 +125,15 @@ public class PlayGUI : MonoBehaviour
         
 
         //Set size of player label
-        float playerLabelWidth = smallerSize;
-        float playerLabelHeight = 3 * playerLabelWidth;
+        float playerLabelHeight = smallerSize;
+        float playerLabelWidth = 3 * playerLabelHeight;
 
         //Bounds for player labels
         float padding1 = Screen.width / 4;
         float padding2 = 3 * Screen.width / 4;
 
-        player1LabelPos = new Rect(padding1, jump, playerLabelHeight, playerLabelWidth);
-        player2LabelPos = new Rect(padding2, jump, playerLabelHeight, playerLabelWidth);
+        player1LabelPos = new Rect(padding1, jump, playerLabelWidth, playerLabelHeight);
+        player2LabelPos = new Rect(padding2, jump, playerLabelWidth, playerLabelHeight);
 
         //Set dummy player names
         playerName1 = "Player1";
@@ -789,14 +789,14 @@ public class PlayGUI : MonoBehaviour
         gameGUIControll.setRotatingCameraIcon(activeCamera);
     }
 
-    public void setCurrentFreezeCameraIcon(int freezeActive)
+    public void setCurrentFreezeCameraIcon(int freezeIcon)
     {
-        gameGUIControll.setFreezeCameraIcon(freezeActive);
+        gameGUIControll.setFreezeCameraIcon(freezeIcon);
     }
 
-    public void setFreezeCameraIcon(int activeCamera)
+    public void setFreezeCameraIcon(int freezeIcon)
     {
-        gameGUIControll.setFreezeCameraIcon(activeCamera);
+        gameGUIControll.setFreezeCameraIcon(freezeIcon);
     }
 
     public void updateBalls (List<BallScript> balls) {

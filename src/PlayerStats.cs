@@ -137,16 +137,16 @@ public class PlayerStats
 	
 	public void increaseIntInUserPrefs(string key, int val)
 	{
-		int game = PlayerPrefs.GetInt(key, 0);
-		game += val;
-		PlayerPrefs.SetInt(key, game);
+		int stored = PlayerPrefs.GetInt(key, 0);
+		stored += val;
+		PlayerPrefs.SetInt(key, stored);
 	}
 	
 	public void increaseFloatInUserPrefs(string key, float val)
 	{
-		float game = PlayerPrefs.GetFloat(key, 0);
-		game += val;
-		PlayerPrefs.SetFloat(key, game);
+		float stored = PlayerPrefs.GetFloat(key, 0);
+		stored += val;
+		PlayerPrefs.SetFloat(key, stored);
 	}
 
 	public void setStats(PlayerStats stats)

@@ -449,20 +449,20 @@ public class TurnController : MonoBehaviour
 
         if (GameState.Instance.GameRules == Enums.Rules.NineBall)
         {
-            BallScript temp = GameContr.getBallWithNumber(9);
-            if (temp != null)
+            BallScript nineBall = GameContr.getBallWithNumber(9);
+            if (nineBall != null)
             {
-                GameContr.respawnBall(temp, new Vector3(0f, 0f, GameContr.TableHeight / 4));
+                GameContr.respawnBall(nineBall, new Vector3(0f, 0f, GameContr.TableHeight / 4));
             }
         }
         else if (GameState.Instance.GameRules == Enums.Rules.EightBall || GameState.Instance.GameRules == Enums.Rules.TenBall)
         {
             if (result == Enums.TurnResult.Next || result == Enums.TurnResult.NextFoul || result == Enums.TurnResult.Same)
             {
-                BallScript temp = GameContr.getBallWithNumber(8);
-                if (temp != null)
+                BallScript eightBall = GameContr.getBallWithNumber(8);
+                if (eightBall != null)
                 {
-                    GameContr.respawnBall(temp, new Vector3(0f, 0f, GameContr.TableHeight / 4));
+                    GameContr.respawnBall(eightBall, new Vector3(0f, 0f, GameContr.TableHeight / 4));
                 }
             }
         }
@@ -517,7 +517,7 @@ public class TurnController : MonoBehaviour
         return timeInFormat;
     }
 
-    private BasePlayer getActivePlayerByIndex(int index)
+    private BasePlayer getPlayerByIndex(int index)
     {
         if (this.GameContr == null)
         {

@@ -9,17 +9,17 @@ public class TutorialInfoPanel : MonoBehaviour
 	
 	private UILabel label;
 
-	private int currentLevel;
+	private int currentStep;
 	
 	void Start () 
 	{
 		label = Label.GetComponent<UILabel>();
-		currentLevel = 1;
+		currentStep = 1;
 	}
 	
-	public void setCurrentStep(int currentStep)
+	public void setCurrentStep(int step)
 	{
-		currentLevel = currentStep;
-		label.text = labelStart + currentLevel + labelEnd;
+		currentStep = step;
+		label.text = labelStart + currentStep + labelEnd;
 	}
 }

@@ -105,15 +105,15 @@ public class shooting : MonoBehaviour
 
 	private void refreshVisuals()
 	{
-		bool lines = mode == Enums.GameflowMode.M_AIMING && aimingMode != Enums.AimingMode.None;
+		bool linesShown = mode == Enums.GameflowMode.M_AIMING && aimingMode != Enums.AimingMode.None;
 		bool full = aimingMode == Enums.AimingMode.Max;
 		Vector3 start = transform.position;
 		float firstLength = (impactPosition - start).magnitude;
 		if (aimingMode == Enums.AimingMode.CueShort)
 			firstLength = Mathf.Min(firstLength, SHORT_LINE);
-		placeLine(firstLine, lines && firstLineVisible, start, direction, firstLength);
+		placeLine(firstLine, linesShown && firstLineVisible, start, direction, firstLength);
 
-		bool targetShown = lines && target != null && aimingMode != Enums.AimingMode.CueShort;
+		bool targetShown = linesShown && target != null && aimingMode != Enums.AimingMode.CueShort;
 		bool whiteShown = targetShown && aimingMode != Enums.AimingMode.ObjectShort;
 		Vector3 targetStart = target != null ? target.transform.position : impactPosition;
 		placeLine(targetLine, targetShown, targetStart, firstCollisionVelocity2, lineLength(firstCollisionVelocity2, full));
