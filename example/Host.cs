@@ -33,11 +33,11 @@ public class Host
 	/// </summary>
 	public string Execute(string line)
 	{
-		string[] w = (line ?? "").Trim().Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
-		if (w.Length == 0 || w[0].StartsWith("#")) return "";
-		string rest = line.Trim().Substring(w[0].Length).Trim();
+		string[] words = (line ?? "").Trim().Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0 || words[0].StartsWith("#")) return "";
+		string rest = line.Trim().Substring(words[0].Length).Trim();
 		float a, b;
-		switch (w[0].ToLowerInvariant())
+		switch (words[0].ToLowerInvariant())
 		{
 			case "click":
 				if (rest.Length == 0) return "usage: click <object>\n";
@@ -48,27 +48,27 @@ public class Host
 				Engine.Run(ReactionSeconds);
 				return "";
 			case "slide":
-				if (w.Length != 3 || !Number(w[2], out a)) return "usage: slide <object> <0..1>\n";
-				GameObject go = UICamera.FindClickable(w[1]);
+				if (words.Length != 3 || !Number(words[2], out a)) return "usage: slide <object> <0..1>\n";
+				GameObject go = UICamera.FindClickable(words[1]);
 				UISlider slider = go != null ? go.GetComponent<UISlider>() : null;
-				if (slider == null) return "no slider to move called " + w[1] + "\n";
+				if (slider == null) return "no slider to move called " + words[1] + "\n";
 				slider.sliderValue = a;
 				Engine.Run(ReactionSeconds);
 				return "";
 			case "key":
-				if (w.Length != 2) return "usage: key <KeyCode>\n";
-				Press(KeyName(w[1]));
+				if (words.Length != 2) return "usage: key <KeyCode>\n";
+				Press(KeyName(words[1]));
 				return "";
 			case "swipe":
-				if (w.Length != 3 || !Number(w[1], out a) || !Number(w[2], out b)) return "usage: swipe <dx> <dy>\n";
+				if (words.Length != 3 || !Number(words[1], out a) || !Number(words[2], out b)) return "usage: swipe <dx> <dy>\n";
 				Swipe(a, b);
 				return "";
 			case "zoom":
-				if (w.Length != 2 || !Number(w[1], out a)) return "usage: zoom <wheel>\n";
+				if (words.Length != 2 || !Number(words[1], out a)) return "usage: zoom <wheel>\n";
 				Zoom(a);
 				return "";
 			case "wait":
-				if (w.Length != 2 || !Number(w[1], out a) || a < 0) return "usage: wait <seconds>\n";
+				if (words.Length != 2 || !Number(words[1], out a) || a < 0) return "usage: wait <seconds>\n";
 				Engine.Run(a);
 				return "";
 			case "show":
@@ -78,7 +78,7 @@ public class Host
 				quit = true;
 				return "";
 		}
-		return "unknown command: " + w[0] + " (click, slide, key, swipe, zoom, wait, show, quit)\n";
+		return "unknown command: " + words[0] + " (click, slide, key, swipe, zoom, wait, show, quit)\n";
 	}
 
 	/// <summary>Holds the key (Unity name: "escape", "up", "p", "1"...) for one frame, then lets the game react.</summary>

@@ -287,7 +287,7 @@ namespace UnityEngine
 			foreach (Collider c in ActiveColliders(layerMask))
 			{
 				RaycastHit h;
-				if (!Start(origin, radius, d, c, out h) && !(sweep && Sweep(origin, radius, d, distance, c, out h))) continue;
+				if (!OverlapAtStart(origin, radius, d, c, out h) && !(sweep && Sweep(origin, radius, d, distance, c, out h))) continue;
 				if (found && h.distance >= hitInfo.distance) continue;
 				h.collider = c;
 				hitInfo = h;
@@ -296,7 +296,7 @@ namespace UnityEngine
 			return found;
 		}
 
-		static bool Start(Vector3 o, float r, Vector3 d, Collider c, out RaycastHit h)
+		static bool OverlapAtStart(Vector3 o, float r, Vector3 d, Collider c, out RaycastHit h)
 		{
 			h = new RaycastHit();
 			SphereCollider sphere = c as SphereCollider;
